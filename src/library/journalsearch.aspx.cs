@@ -9,7 +9,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using NsCAPDAL;
 using System.Text;
-using NsCAPProject;
 using Ajax;
 
 public partial class Library_journalsearch : System.Web.UI.Page
