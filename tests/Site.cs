@@ -14,7 +14,7 @@ using Xunit;
 namespace Library.Tests
 {
     /// <summary>Starts the site with start.sh on a fresh database of its own (port from TEST_PORT, 8090 by default)
-    /// and stops it at the end.</summary>
+    /// and stops it at the end. CAP_ROOT names the checkout when the tests are built elsewhere.</summary>
     public class SiteFixture : IDisposable
     {
         public readonly string BaseUrl;
@@ -22,7 +22,7 @@ namespace Library.Tests
 
         public SiteFixture()
         {
-            root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
+            root = Environment.GetEnvironmentVariable("CAP_ROOT") ?? Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
             port = Environment.GetEnvironmentVariable("TEST_PORT") ?? "8090";
             BaseUrl = "http://127.0.0.1:" + port + "/";
             Run("--fresh");
