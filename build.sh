@@ -11,4 +11,5 @@ js=src/javascript
 # the pages load jquery.pack.js again after the master page: the guard keeps the first jQuery and its plugins
 { echo 'if (!window.jQuery) {'; cat node_modules/jquery/dist/jquery.min.js; echo '}'; } > $js/jquery.pack.js
 cp node_modules/jquery-ui-dist/jquery-ui.min.js node_modules/jquery-ui-dist/jquery-ui.min.css $js/
+cp -r node_modules/jquery-ui-dist/images $js/
 cp node_modules/jquery.quicksearch/dist/jquery.quicksearch.js $js/jquery.quickSearch2.0.js

@@ -40,7 +40,12 @@ sed -e "s#@RUN@#$run#g" -e "s#@PORT@#$PORT#g" -e "s#@FASTCGI_PORT@#$FASTCGI_PORT
     conf/nginx.conf > "$run/nginx.conf"
 # a temp folder of its own: Mono compiles the pages there, and several sites may run from this tree
 mkdir -p "$run/tmp"
-TMPDIR=$run/tmp nohup fastcgi-mono-server4 /applications=/:"$top/src/" /socket=tcp:127.0.0.1:$FASTCGI_PORT /printlog=false \
+# Mono's OleDb stand-in throws from its finalizer (booksoffline's import): the legacy policy in the server's own
+# config (read beside the exe, so a copy) keeps an exception of the finalizer thread from ending the server
+cp /usr/lib/mono/4.5/fastcgi-mono-server4.exe "$run/"
+sed 's#</configuration>#<runtime><legacyUnhandledExceptionPolicy enabled="1"/></runtime></configuration>#' \
+    /usr/lib/mono/4.5/fastcgi-mono-server4.exe.config > "$run/fastcgi-mono-server4.exe.config"
+TMPDIR=$run/tmp nohup mono "$run/fastcgi-mono-server4.exe" /applications=/:"$top/src/" /socket=tcp:127.0.0.1:$FASTCGI_PORT /printlog=false \
     > "$run/mono.log" 2>&1 &
 echo $! > "$run/mono.pid"
 nginx -c "$run/nginx.conf" -p "$run"

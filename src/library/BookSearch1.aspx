@@ -9,8 +9,21 @@
             window.open("BookDetailsView.aspx?titleid="+titleId, null, "fullscreen ='yes',scrollbars='yes',toolbar='no', resizable='yes'");
             return true;
         }
+        // Reserve of an acc no that is out: reserves its title for the signed-in person
+        function onReserveClick(personId, strCode)
+        {
+            var res = Library_BookSearch1.ReserveBook(personId, strCode, document.getElementById("<%= txtSearch.ClientID %>").value);
+            if (res.error == null && res.value == "")
+                alert('Reserved Successfully');
+            else
+                Raiserror(res.error != null ? res.error : res.value);
+        }
     </script>
 
+    <style type="text/css">
+        /* hidden until a search type is chosen: as a style attribute, Mono keeps the parsed value after a postback */
+        #tblrblType tr[id], #<%= divResults.ClientID %>, #<%= divAccNo.ClientID %> { display: none; }
+    </style>
     <div align="center">
         <table>
             <tr>
@@ -36,7 +49,7 @@
                         </Triggers>
                         <ContentTemplate>
                             <table id="tblrblType">
-                                <tr id="trDept" runat="server" style="display: none;">
+                                <tr id="trDept" runat="server">
                                     <td align="right">
                                         Deaprtment :
                                     </td>
@@ -45,7 +58,7 @@
                                         </asp:DropDownList>
                                     </td>
                                 </tr>
-                                <tr id="trCourse" runat="server" style="display: none">
+                                <tr id="trCourse" runat="server">
                                     <td align="right">
                                         Course :
                                     </td>
@@ -54,7 +67,7 @@
                                         </asp:DropDownList>
                                     </td>
                                 </tr>
-                                <tr id="trWord" runat="server" style="display: none;">
+                                <tr id="trWord" runat="server">
                                     <td align="right">
                                         Search Word:
                                     </td>
@@ -63,7 +76,7 @@
                                         </asp:TextBox>
                                     </td>
                                 </tr>
-                                <tr id="trSearch" runat="server" style="display: none;">
+                                <tr id="trSearch" runat="server">
                                     <td align="right">
                                         &nbsp;
                                     </td>
@@ -90,7 +103,7 @@
                             <asp:AsyncPostBackTrigger ControlID="btnSearch" />
                         </Triggers>
                         <ContentTemplate>
-                            <div id="divResults" runat="server" style="display: none">
+                            <div id="divResults" runat="server">
                                 <asp:GridView ID="gvBooks" runat="server" AutoGenerateColumns="False" AllowPaging="True"
                                     CssClass="popupTable" GridLines="Both" OnRowCommand="gvBooks_RowCommand" OnRowDataBound="gvBooks_RowDataBound"
                                     ShowFooter="True" PageSize="20" OnPageIndexChanging="gvBooks_PageIndexChanging">
@@ -151,7 +164,7 @@
                                     <%= gvBooks.PageCount %>
                                 </i>
                             </div>
-                            <div id="divAccNo" runat="server" style="display: none">
+                            <div id="divAccNo" runat="server">
                             </div>
                         </ContentTemplate>
                     </asp:UpdatePanel>

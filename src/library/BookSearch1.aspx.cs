@@ -17,6 +17,7 @@ public partial class Library_BookSearch1 : System.Web.UI.Page
     #region event handlers
     protected void Page_Load(object sender, EventArgs e)
     {
+        Ajax.Utility.RegisterTypeForAjax(typeof(Library_BookSearch1));
         if (!IsPostBack)
         {
             objAdmin = new CAPAdminDAL();
@@ -223,6 +224,8 @@ public partial class Library_BookSearch1 : System.Web.UI.Page
                 {
                     ScriptManager.RegisterStartupScript(gvBooks, gvBooks.GetType(), "Reserved", "<script language='javascript'>  alert('Reserved Successfully'); </script> ", false);
                 }
+                else
+                    ScriptManager.RegisterStartupScript(gvBooks, gvBooks.GetType(), "Error", "<script language='javascript'>  Raiserror('" + HttpUtility.JavaScriptStringEncode(ErrMsg) + "'); </script> ", false);
                 
             }
             catch (Exception ex)
@@ -235,4 +238,14 @@ public partial class Library_BookSearch1 : System.Web.UI.Page
     }
     #endregion
 
+    /// <summary>Reserve of an acc no that is out (onReserveClick): reserves the title of the copy.</summary>
+    [Ajax.AjaxMethod]
+    public string ReserveBook(int personId, string strCode, string accNo)
+    {
+        objEmp = new CAPEmpDAL();
+        DataTable dtBook = objEmp.BookSearchNew('N', accNo);
+        if (dtBook == null || dtBook.Rows.Count == 0)
+            return "Invalid acc.no";
+        return objEmp.SaveBookReservation(0, personId, strCode, Convert.ToInt32(dtBook.Rows[0]["TitleID"]), Convert.ToInt32(dtBook.Rows[0]["AuthorId"]), "", 'I');
+    }
 }

@@ -166,14 +166,15 @@ public partial class Library_accessionregister : System.Web.UI.Page
         if (dtADetails != null)
         {
             Document document = new Document(new Rectangle(841.35f, 594.9f), 10f, 10f, 10f, 10f);
-            string strAttachment = Server.MapPath("..\\TempPhotos");
-            string folderPath = "\\libaccregister";
+            string strAttachment = Server.MapPath("../TempPhotos");
+            string folderPath = "/libaccregister";
             string filePath = strAttachment + folderPath + General.ConvertUTCTimeToIndianTime().ToString("ddMMyyyyhhmm") + ".pdf";
             string downloadFilePath = "http://" + HttpContext.Current.Request.ServerVariables["HTTP_HOST"] + HttpContext.Current.Request.ApplicationPath + "/TempPhotos/libaccregister" + General.ConvertUTCTimeToIndianTime().ToString("ddMMyyyyhhmm") + ".pdf";
+            FileStream pdfFile = null; //the served iTextSharp port does not close the file with the document
 
             try
             {
-                PdfWriter writer = PdfWriter.GetInstance(document, new FileStream(filePath, FileMode.Create));
+                PdfWriter writer = PdfWriter.GetInstance(document, pdfFile = new FileStream(filePath, FileMode.Create));
 
 
                 document.Open();
@@ -186,8 +187,8 @@ public partial class Library_accessionregister : System.Web.UI.Page
                 table.WidthPercentage = 100;
                 table.DefaultCell.HorizontalAlignment = Element.ALIGN_CENTER;
                 table.DefaultCell.VerticalAlignment = Element.ALIGN_MIDDLE;
-                Font font = FontFactory.GetFont("Arial", 9, Font.BOLD, BaseColor.BLACK);
-                Font font1 = FontFactory.GetFont("Arial", 9, Font.NORMAL, BaseColor.BLACK);
+                Font font = FontFactory.GetFont("Arial", 9, Font.BOLD, BaseColor.Black);
+                Font font1 = FontFactory.GetFont("Arial", 9, Font.NORMAL, BaseColor.Black);
 
                 //set header row
                 table.AddCell(new Phrase("Sl.No", font));
@@ -233,6 +234,7 @@ public partial class Library_accessionregister : System.Web.UI.Page
             finally
             {
                 document.Close();
+                if (pdfFile != null) pdfFile.Close();
                 if (retStr == string.Empty)
                 {
                     retStr = downloadFilePath;

@@ -30,7 +30,7 @@ public partial class Library_booksoffline : System.Web.UI.Page
         {
             fileLocation = updFile.PostedFile.FileName;
             fileLocation = Path.GetFileName(fileLocation);
-            fileLocation = Server.MapPath("..\\TempPhotos") + "\\Admn_" + Session.SessionID + "_" + fileLocation;
+            fileLocation = Server.MapPath("../TempPhotos") + "/Admn_" + Session.SessionID + "_" + fileLocation;
             updFile.PostedFile.SaveAs(fileLocation);
             CAPAdminDAL _adminDal = new CAPAdminDAL();
             String ConString = "Provider=Microsoft.Jet.OlEDB.4.0;data source=" + fileLocation + ";Extended Properties='Excel 8.0;HDR=YES;ImportMixedTypes=Text;imex=1'";
@@ -258,7 +258,7 @@ public partial class Library_booksoffline : System.Web.UI.Page
             {
                 if (start > 0 && end > 0)
                 {
-                    string _sqls ="Delete From tblLibraryAccNumbers where slno between " + start + " and " + end + " Delete From tblLibraryBooks where slno between " + start + " and " + end + "";
+                    string _sqls ="Delete From tblLibraryAccNumbers where slno between " + start + " and " + end + "; Delete From tblLibraryBooks where slno between " + start + " and " + end + "";
                     string ret = _empdal.DeleteLibraryBooksAndAccNos(_sqls);
                     if (ret != "")
                     {

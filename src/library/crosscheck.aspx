@@ -5,7 +5,24 @@
     <script src="../javascript/jquery.pack.js" type="text/javascript"></script>
 
     <script language="javascript" type="text/javascript">   
-       
+        // Shows the copy of the acc no typed: on the shelf (its book and status) or out (its holder and their books).
+        function _onCrossCheck() {
+            var accNo = $.trim($('#txtAccNo').val());
+            if (accNo == '') return;
+            $('#divDet2').html(Library_crosscheck.ShowIssueDetails(accNo).value);
+            $('#btnOK').focus();
+        }
+        function _onAccNoKeyPress(e) {
+            if (e.keyCode == 13) { _onCrossCheck(); return false; }
+        }
+        // Clears the page for the next acc no.
+        function _onOKClick() {
+            $('#divDet2').html('');
+            $('#txtAccNo').val('').focus();
+        }
+        function _onOKKeyPress() {
+            if (window.event.keyCode == 13) _onOKClick();
+        }
     </script>
 
     <table cellpadding="2" cellspacing="0" width="90%">
@@ -62,6 +79,9 @@
     <table cellpadding="2" cellspacing="0" width="100%">
         <tr>
             <td>
+                Acc No :
+                <input type="text" id="txtAccNo" onkeypress="return _onAccNoKeyPress(event)" />
+                <input type="button" class="buttonStyle" value="Go..." onclick="_onCrossCheck()" />
             </td>
         </tr>
         <tr style="background-color: #003399;">

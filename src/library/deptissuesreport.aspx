@@ -27,7 +27,7 @@
         {
             Type="ALL";
         }
-        if (_rtype == "ALL_DEPTROADNESS") {
+        else if (_rtype == "ALL_DEPTROADNESS") {
             Type = "ALL_DEPTROADNESS";
             if (!_checkDates())
                 return false;

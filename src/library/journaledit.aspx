@@ -11,6 +11,69 @@
         BindVolume();
         _ddlperiod.focus();
     }
+    function _periodicalId()
+    {
+        return parseInt(_ddlperiod.val()) || 0;
+    }
+    // the volume to enter next and the issues received of the periodical
+    function BindVolume()
+    {
+        var res = Library_journaledit.BindVolume(_periodicalId());
+        if (res.error != null) { alert(res.error); return; }
+        if ($('#txtVolume').val() == '') $('#txtVolume').val(res.value[0]);
+        $('#divSummary').html(res.value[1]);
+        $('#divSummaryAccs').html(res.value[2]);
+    }
+    function _onAdd()
+    {
+        onCancel();
+        $('#imgAdd').hide();
+        $('#imgSave,#imgCancel').show();
+        $('#txtVolume').focus();
+    }
+    function onCancel()
+    {
+        $('#txtVolume,#txtstartdate,#txtrcvddate,#txtserialno,#txtnoofaccs').val('');
+        $('#spnVolume,#divaccessions').html('');
+        $('#imgSave,#imgCancel').hide();
+        $('#imgAdd').show();
+        BindVolume();
+    }
+    function Save()
+    {
+        var date = /^\d{1,2}\/\d{1,2}\/\d{4}$/;
+        _volume = $.trim($('#txtVolume').val());
+        _strdate = $.trim($('#txtstartdate').val());
+        _strrcvddate = $.trim($('#txtrcvddate').val());
+        _serialno = parseInt($('#txtserialno').val());
+        _noofaccs = parseInt($('#txtnoofaccs').val());
+        $('#spnVolume').html(_volume == '' ? 'Enter the volume' : '');
+        if (_volume == '') return;
+        if (!date.test(_strdate) || !date.test(_strrcvddate)) { alert('Enter the start and received dates as dd/mm/yyyy'); return; }
+        if (isNaN(_serialno) || isNaN(_noofaccs) || _noofaccs < 1) { alert('Enter the serial no and the number of accessions'); return; }
+        var res = Library_journaledit.Save(_periodicalId(), _volume, _strdate, _strrcvddate, _serialno, _noofaccs);
+        if (res.error != null) { alert(res.error); return; }
+        if (res.value[0] != '') { alert(res.value[0]); return; }
+        onCancel();
+        _acces = res.value[1];
+        $('#divaccessions').html(_acces);
+    }
+    // the accessions of the serial no
+    function imgSearch_onclick()
+    {
+        _serialno = parseInt($('#txtserialno').val());
+        if (isNaN(_serialno)) { alert('Enter the serial no'); return false; }
+        var res = Library_journaledit.ShowAccessions(_periodicalId(), _serialno);
+        if (res.error != null) { alert(res.error); return false; }
+        $('#divaccessions').html(res.value[0]);
+        $('#divSummaryAccs').html(res.value[1]);
+        return false;
+    }
+    function NumericCheck(e)
+    {
+        var key = e.which || e.keyCode;
+        return key < 32 || (key >= 48 && key <= 57);
+    }
     </script>
     <table cellpadding="2" cellspacing="2">
         <tr>

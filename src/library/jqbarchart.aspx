@@ -1,5 +1,6 @@
 <%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeFile="jqbarchart.aspx.cs"
     Inherits="Library_jqbarchart" Title="" %>
+<%@ Reference Page="~/library/rptbarchart.aspx" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" runat="Server">
 
@@ -8,14 +9,14 @@
     <script language="javascript" type="text/javascript" src="../javascript/jquery.pack.js"></script>
 
     <script language="javascript" type="text/javascript">
-        window.onload = function() { getData('DW') }
+        window.onload = function() { Plot_Graph('DW') }
         /* Requests the Series Data for the given report type from the server */
         function getData(strType) {
             var _data = "";
             var _dataArray = new Array(3);
             var _returnData;
             var _yearVal;
-            _data += "[["; _dataArray = AjaxMethods.ShowGraphDataByYears(1999, 2009, strType).value;
+            _data += "[["; _dataArray = Library_rptbarchart.ShowGraphDataByYears(1999, 2009, strType).value;
             _data += _dataArray[0]; _data += "]]";
             _returnData = _dataArray[0];
             _yearVal = _dataArray[1];
@@ -32,7 +33,7 @@
             strError = '';
             var _data = getData(strType);
             if (_data != '') {
-                var sArr = eval(_data); var fData;
+                var sArr = eval('[' + _data.split('~').join(',') + ']'); var fData;
                 fData = {}; fData['JSON'] = {}; var sD = fData['JSON']; sD['Series'] = sArr;
                 /* Control Block - Wrapped in 2 {}'s - NOTE: Cylinder Width Cannot accept a Floating Point Value */
                 sD['Control'] = {}; sD['Control']['Control'] = {}; var sC = sD['Control']['Control'];
@@ -65,7 +66,7 @@
             var sD = '';
             var _dataArray = new Array(3);
             var _returnData, _yearVal;
-            _dataArray = AjaxMethods.ShowGraphDataByYears(1999, 2009, strType).value;
+            _dataArray = Library_rptbarchart.ShowGraphDataByYears(1999, 2009, strType).value;
 
             _returnData = _dataArray[2];
             _yearVal = _dataArray[1];

@@ -10,6 +10,6 @@ public partial class Library_jqbarchart : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-
+        Ajax.Utility.RegisterTypeForAjax(typeof(Library_rptbarchart));
     }
 }

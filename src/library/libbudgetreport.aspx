@@ -43,6 +43,11 @@
             divReport.innerHTML=_report;
             b.disabled=false;
          }  
+         // another area: the shown report is no longer that of the chosen area
+         function _onAreaChange(ddl)
+         {
+            document.getElementById('divReport').innerHTML='';
+         }
 </script>   
 
  <table width="100%" class="gvStyle">

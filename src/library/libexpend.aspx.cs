@@ -51,7 +51,7 @@ public partial class Library_libexpend : System.Web.UI.Page
         }
         else if (deptId == 202 || deptId == 203)
         {
-            coverageType = ' ';
+            coverageType = 'I';
             if (radFor.Checked)
                 coverageType = 'F';
         }

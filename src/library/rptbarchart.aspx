@@ -53,7 +53,7 @@
         var sData = {}; var sValidate = '';
         sValidate = sValidateData(_ddlfrom.val(), _ddlto.val());
         if (sValidate != '') {
-            return sData;
+            return sFormatData('', sValidate, '');
         }
         DataArray = new Array(3);
         DataArray = Library_rptbarchart.ShowGraphDataByYears($strSYear, $strEYear, $strQueryType2).value;
@@ -71,7 +71,7 @@
     /* sFormatData (Build & Return a JSON Data Structure) */
     function sFormatData(sSeries, sError, sSubTitle) {
         var sData = {};
-        sData['Series'] = eval(sSeries);
+        sData['Series'] = eval('[' + sSeries.split('~').join(',') + ']');
         sData['Control'] = {}; sData['Control']['Control'] = {}; var sControl = sData['Control']['Control'];
         /* Primary Title Handler */
         sControl['Title'] = 'RENRAVEL Library';
@@ -95,7 +95,7 @@
         /* Optional Legend Handler */
         sControl['Legend'] = {};
         if (sError != '') {
-            sControl['Legend']['Data'] = eval(sError);
+            sControl['Legend']['Data'] = escape(sError);
         }
         else {
             sControl['Legend']['Data'] = escape('<div></div>');
@@ -124,6 +124,24 @@
             </asp:DropDownList>
            
         </td>
+        </tr>
+        <tr>
+            <td class="gridHeader" colspan="11">
+                <style type="text/css">#divtoolbar li { display: inline-block; padding: 2px 8px; margin: 2px; cursor: pointer; }</style>
+                <div id="divtoolbar">
+                    <ul style="list-style: none; margin: 0; padding: 0">
+                        <li class="ui-state-default ui-corner-all" onclick="DisplayReport('DW')">Department-wise Titles &amp; Volumes</li>
+                        <li class="ui-state-default ui-corner-all" onclick="DisplayReport('YW')">Year-wise Titles &amp; Volumes</li>
+                        <li class="ui-state-default ui-corner-all" onclick="DisplayReport('IY')">Issues by Year</li>
+                        <li class="ui-state-default ui-corner-all" onclick="DisplayReport('IM')">Issues by Month</li>
+                        <li class="ui-state-default ui-corner-all" onclick="DisplayReport('JW')">Journals Year-wise</li>
+                        <li class="ui-state-default ui-corner-all" onclick="DisplayReport('JD')">Journals Department-wise</li>
+                        <li class="ui-state-default ui-corner-all" onclick="DisplayReport('JN')">Journals National &amp; International</li>
+                        <li class="ui-state-default ui-corner-all" onclick="DisplayReport('EY')">Expenditure Year-wise</li>
+                        <li class="ui-state-default ui-corner-all" onclick="DisplayReport('ED')">Expenditure Department-wise</li>
+                    </ul>
+                </div>
+            </td>
         </tr>
     </div>
 </table>

@@ -9,7 +9,7 @@ function _onBodyLoad()
 {
     _ddlcourse=$("#<%=ddlCourse.ClientID %>");
     _ddldept=$("#<%=ddlDept.ClientID %>");
-    removeallitems(_ddldept);
+    removeallitems(_ddldept[0]);
     _ddlcourse.change(function(){_showReport();});
     _ddldept.change(function(){_showReport();});
     $("#<%=ddlSubject.ClientID %>").change(function(){_showReport();});
@@ -43,13 +43,77 @@ function _showReport()
         }
         else
         {
-            removeallitems(_ddldept);
+            removeallitems(_ddldept[0]);
             Page.ShowListBySubject(o.arrSubjectId,o.arrSubjectName,$('.checkCategory:checked').val(),onRequestComplete);
         }
         return false;
     }
 }
+var _deptCourse = null;   // the course whose departments _ddldept holds
+function ChangeListType()
+{
+    _rtype.value = $('input[name=rblListType]:checked').val();
+    _divreport.innerHTML = "";
+    $('#trDept').toggle(_rtype.value != "J");
+    $('#trSubject').toggle(_rtype.value == "J");
+    _ddlcourse.toggle(_rtype.value != "J");
+    if (_rtype.value != "J")
+        FillDepartments();
+}
+// the departments of the chosen course (every department when none is chosen)
+function FillDepartments()
+{
+    _deptCourse = _ddlcourse.val();
+    removeallitems(_ddldept[0]);
+    var res = Page.FillDepartments(parseInt(_deptCourse));
+    if (res.error == null)
+        _ddldept.append(res.value);
+}
+// the chosen department or subject, or all of them when -All- is chosen
+Page.FillArrays = function()
+{
+    var o = { arrDeptId: [], arrDeptName: [], arrSubjectId: [], arrSubjectName: [] };
+    if (_rtype.value == "C" && _ddlcourse.val() != _deptCourse)
+        FillDepartments();
+    var ddl = _rtype.value == "J" ? $("#<%=ddlSubject.ClientID %>") : _ddldept;
+    var ids = _rtype.value == "J" ? o.arrSubjectId : o.arrDeptId, names = _rtype.value == "J" ? o.arrSubjectName : o.arrDeptName;
+    ddl.children(ddl.val() > 0 ? 'option:selected' : 'option[value!="0"]').each(function() {
+        ids.push(parseInt(this.value));
+        names.push($(this).text());
+    });
+    return o;
+}
+function _validateControls()
+{
+    if (_rtype.value == "C" && !(_ddlcourse.val() > 0))
+        _showMessage(_divreport, "Select a course", true);
+    else if (_rtype.value == "D" && !(_ddldept.val() > 0))
+        _showMessage(_divreport, "Select a department", true);
+    else
+        return true;
+    return false;
+}
+// a message in the element, an error in red, with an image (a path from the site's root) when given
+function _showMessage(element, message, isError, image)
+{
+    element.innerHTML = (image ? "<img src='../" + image + "' alt='' /> " : "") + "<span class='" + (isError ? "style24" : "") + "'>" + message + "</span>";
+}
+function onRequestComplete(res)
+{
+    if (res.error != null)
+        _showMessage(_divreport, res.error, true);
+    else
+        _divreport.innerHTML = res.value;
+    ResizeIFrame();
+}
+// another category chosen: the list shown gives way to that category's
+function ShowHide(rb)
+{
+    if (_divreport.innerHTML != "")
+        _showReport();
+}
 </script>
+<table width="100%">
 <tr align="center">
 <td colspan="2">
 <span class="reportHead">BOOKS LIST</span></td></tr>
@@ -80,4 +144,5 @@ function _showReport()
     <input type="radio" name="rblCategory" class="checkCategory" value="1" />Text Book
     <input type="radio" name="rblCategory" class="checkCategory" value="2" />Reference Book
 </td></tr>
-<tr><td colspan="2"><div id="divReport"></div></td></tr></asp:Content>
+<tr><td colspan="2"><div id="divReport"></div></td></tr>
+</table></asp:Content>

@@ -3,6 +3,18 @@
 
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" runat="Server">
     <script language="javascript" type="text/javascript" src="../Javascript/jquery.quickSearch2.0.js"></script>
+    <script type="text/javascript" src="../javascript/jquery.watermark.js"></script>
+    <script type="text/javascript">
+        // The signed-in student's books: the due amount, the books held with their fines; not signed in: a sign-in link.
+        $(function () {
+            var res = Library_studentsbooks.ShowStudentBookIssues();
+            $('#divBooks').html(res.value == 'SE' ? "<span class='style24'><a href='../Signin.aspx'>Sign in</a> to see your books</span>"
+                : res.error || res.value);
+        });
+        // The page's subject and department search has no server side (DESIGN.md: not invented); loadDepartments,
+        // called on load, does nothing so that the rest of the page loads.
+        function loadDepartments() { }
+    </script>
 
    <script language="javascript" type="text/javascript">
        $(document).ready(function() {
@@ -18,6 +30,9 @@
        
     </script>
 
+   <div class="MainHead">My books</div>
+   <div id="divBooks"></div>
+   <br />
    <table align="center" style="width: 100%" cellpadding="2" cellspacing="0">
         <tr>
             <td style="height: 2px; background-color: #003399;">

@@ -1,0 +1,1 @@
+../../stubs/watermark/jquery.watermark.js
