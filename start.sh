@@ -28,6 +28,8 @@ fi
 if [ "${1:-}" = --fresh ]; then psql_admin "-c \"DROP DATABASE IF EXISTS $CAP_DB WITH (FORCE)\""; fi
 if [ -z "$(psql_admin "-c \"SELECT 1 FROM pg_database WHERE datname = '$CAP_DB'\"")" ]; then
     psql_admin "-c \"CREATE DATABASE $CAP_DB OWNER caplibrary\""
+    # the pages count days in Indian time (General.ConvertUTCTimeToIndianTime): so does the database's current_date
+    psql_admin "-c \"ALTER DATABASE $CAP_DB SET timezone TO 'Asia/Kolkata'\""
     for f in db/*.sql; do
         PGPASSWORD=caplibrary psql -h 127.0.0.1 -U caplibrary -d $CAP_DB -v ON_ERROR_STOP=1 -q -f "$f" >/dev/null
     done

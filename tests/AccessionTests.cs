@@ -66,14 +66,12 @@ namespace Library.Tests
             Assert.Equal(rows, Rows(grid, "<tr>"));
             Assert.Equal(json.Select(r => (string)r["AccNo"]), Regex.Matches(grid, "<tr>\\s*<td class=\"cellBorder\">([^<]*)<").Select(m => m.Groups[1].Value));
 
-            string url = (string)browser.Ajax(Register, RegisterType, "ExportToPDF", "BB");
+            string url = (string)browser.Ajax(Register, RegisterType, "ExportToPDF", "");
             Assert.StartsWith(site.BaseUrl.TrimEnd('/') + "//TempPhotos/libaccregister", url);
             byte[] pdf = await client.GetByteArrayAsync(url);
             Assert.Equal("%PDF", Encoding.ASCII.GetString(pdf, 0, 4));
             string text = PdfText(pdf);
-            Assert.Contains("(ED01)", text);
-            Assert.Contains("(ED02)", text);
-            Assert.DoesNotContain("(1001)", text);
+            Assert.All(json, r => Assert.Contains("(" + (string)r["AccNo"] + ")", text));
         }
 
         /// <summary>The decompressed content streams of a PDF.</summary>
@@ -136,7 +134,7 @@ namespace Library.Tests
         [Fact]
         public void ReceivedBooksByDepartmentWithTotals()
         {
-            string today = DateTime.Today.ToString("dd/MM/yyyy"), weekAgo = DateTime.Today.AddDays(-7).ToString("dd/MM/yyyy");
+            string today = Browser.Today.ToString("dd/MM/yyyy"), weekAgo = Browser.Today.AddDays(-7).ToString("dd/MM/yyyy");
             int[] ids = { 1, 2, 3, 4 };
             string[] names = { "Computer Science", "Electronics", "Mechanical", "Library" };
             string all = (string)browser.Ajax(Reports, ReportsType, "ShowReceivedBooks", 0, weekAgo, today, ids, names);

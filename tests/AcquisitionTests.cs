@@ -16,7 +16,7 @@ namespace Library.Tests
         readonly Browser browser;
         public AcquisitionTests(SiteFixture site) { this.site = site; browser = new Browser(site); }
 
-        static string Day(int days) => DateTime.Today.AddDays(days).ToString("dd/MM/yyyy");
+        static string Day(int days) => Browser.Today.AddDays(days).ToString("dd/MM/yyyy");
 
         string Requisitions() => (string)browser.Ajax(PoPage, PoType, "ShowRequisitions");
 

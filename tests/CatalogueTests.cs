@@ -93,6 +93,8 @@ namespace Library.Tests
             string html = Search("T", "compiler");
             string link = Regex.Match(html, "__doPostBack\\(&#39;([^&]*lnReserve)&#39;").Groups[1].Value;
             Assert.Contains("Raiserror(", browser.PostBack(Search1, html, new Dictionary<string, string>(), link));
+            // an acc no that is out still shows; its Reserve sends no one (ReserveBook: "Sign in to reserve a book")
+            Assert.Contains("onReserveClick(0,'')", Search("N", "CD01"));
         }
 
         /// <summary>Posts the Update or Delete link of the row of that person in the grid.</summary>

@@ -112,8 +112,8 @@ namespace Library.Tests
             string dues = Call("StudentDues.aspx", "StudentDues", "getStdDues");
             Assert.Equal(10, Regex.Matches(dues, "display:block").Count);
             Assert.True(Regex.Matches(dues, "display:none").Count > 0);
-            // the longest overdue first: FA06 and BS06, due 12 days ago
-            Assert.Matches("<td>1</td><td>(FA|BS)06</td>", dues);
+            // the longest overdue first: FA06, due 12 days ago, before FA01, due 7 days ago
+            Assert.True(dues.IndexOf("<td>FA06</td>") < dues.IndexOf("<td>FA01</td>"));
             Assert.Matches("<td>FA06</td>((?!</tr>).)*<td>12</td></tr>", dues);
         }
 

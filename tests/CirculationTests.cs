@@ -26,7 +26,7 @@ namespace Library.Tests
         }
 
         static int Id(string html, string pattern) => int.Parse(Find(html, pattern));
-        static string Today(int days = 0) => DateTime.UtcNow.AddHours(5.5).AddDays(days).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
+        static string Today(int days = 0) => Browser.Today.AddDays(days).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
 
         string SignedIn()
         {
@@ -69,6 +69,7 @@ namespace Library.Tests
         [Fact]
         public void ReturnAnOverdueBookWithPartOfTheFinePaid()
         {
+            Assert.Contains("_returnBook('CT05')", Desk("GetStudent", "11-502"));
             string details = Desk("ShowIssueDetails", "CT05", true);
             Assert.Contains("8 day(s)", details);
             Assert.Contains("id='spnFine'>8.00<", details);
@@ -84,13 +85,22 @@ namespace Library.Tests
         public void RenewABookWithItsFinePartlyPaid()
         {
             SignedIn();
-            string list = Desk("ShowIssueDetailsForRenewal", "CT08", "");
+            string list = Desk("ShowIssueDetailsForRenewal", "CT08", Today());
             Assert.Contains("value='2.00'", list);
             int issueId = Id(list, "<tr title='(\\d+)'"), studentId = Id(list, "<td title='(\\d+)'>Yamini");
             Assert.Equal("", Desk("BulkBookRenewal", new[] { issueId }, new[] { "2" }, new[] { studentId }, "", new[] { "1" }));
             list = Desk("ShowIssueDetailsNew", "CT08", "");
             Assert.Contains("<td>" + Today(30) + "</td><td align='right'>0</td>", list);   // due in the SW period from today, no fine
             Assert.Contains("Due Amount:&nbsp;1.00", Desk("GetStudentNew", "11521A0504"));
+        }
+
+        [Fact]
+        public void RenewOneBookPayingItsFine()
+        {
+            string details = Desk("ShowIssueDetailsForReturn", "1007", true);
+            Assert.Contains("id='spnFine'>5.00<", details);
+            Assert.Equal("", Desk("BookRenewal", Id(details, "spnIssueId'>(\\d+)<"), 5));
+            Assert.Matches(">1007<.*>" + Regex.Escape(Today(60)) + "<", Desk("GetEmployee", "T101"));   // the staff period from today
         }
 
         [Fact]

@@ -64,7 +64,7 @@ namespace Library.Tests
         public void ProjectsListShowsTheApprovedProjectsOfTheBatchBranchAndType()
         {
             Assert.Contains(">CSE</option>", (string)browser.Ajax("library/projectslist.aspx", "projectslist", "FillBranches", 1));
-            int year = DateTime.Now.Year;
+            int year = Browser.Today.Year;
             string html = (string)browser.Ajax("library/projectslist.aspx", "projectslist", "ShowReport", 1, year, 1, "CSE", "M");
             Assert.Contains("DEPARTMENT OF CSE<br/>APPROVED PROJECTS  Batch :" + year, html);
             Assert.Contains("<td class='cellBorder'>PR101</td><td align='left' class='cellBorder'><div>Anil Kumar</div><div>Bhavani Rao</div>", html);
@@ -114,7 +114,7 @@ namespace Library.Tests
             Assert.Equal("76", result[0]);
             Assert.True(result[1].IndexOf(">76<") < result[1].IndexOf(">75<"));
             Assert.Matches(">76</td><td[^>]*>[0-9/]+</td><td[^>]*>[0-9/]+</td><td[^>]*>2</td><td[^>]*>3</td><td[^>]*>2</td><td[^>]*>4</td><td[^>]*>4</td>", result[2]);
-            Assert.Equal("1", Call("BindVolume", 4)[0]); // nothing received yet
+            Assert.Equal("1", Call("BindVolume", 7)[0]); // nothing received yet, nor entered by a test
         }
 
         [Fact]

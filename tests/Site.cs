@@ -68,6 +68,9 @@ namespace Library.Tests
             { BaseAddress = new Uri(site.BaseUrl), Timeout = TimeSpan.FromMinutes(3) };
         }
 
+        /// <summary>Today in Indian time, the day the pages and the database count in.</summary>
+        public static DateTime Today => DateTime.UtcNow.AddHours(5.5).Date;
+
         /// <summary>The page's HTML; fails on an error status.</summary>
         public string Get(string path)
         {

@@ -47,10 +47,6 @@ function loadsubjects() {
         $('#divsubjectreport').text(subject.text() + ' : Call No ' + subject.attr('title'));
 }
 
-function Print(id) {
-    PrintReport(id);
-}
-
 var _helpTexts = {
     '1': 'Choose the departments, then Fetch.',
     '2': 'Type a few letters of a subject to narrow the list; click a subject for its call number; print it with the printer.'

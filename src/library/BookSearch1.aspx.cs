@@ -118,7 +118,7 @@ public partial class Library_BookSearch1 : System.Web.UI.Page
                         string strCode = string.Empty;
                         if (Session["LevelId"] == null)
                         {
-                            strCode = Session["UserCode"].ToString();
+                            strCode = Convert.ToString(Session["UserCode"]);
                             
                         }
                         else

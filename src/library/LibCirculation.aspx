@@ -134,20 +134,15 @@
         $.each(messages || [], function (n, m) { html += "<div class='style24'>" + m + "</div>"; });
         if (issueList.length > 0) {
             html += "<table id='tblIssueList' class='popupTable' width='100%' cellspacing='0'><tr class='gvHeaderStyle'><td>Acc No</td>" +
-                "<td>Title</td><td>Author</td><td>Publisher</td><td>Call No</td><td>Due Date</td><td></td></tr>";
+                "<td>Title</td><td>Author</td><td>Publisher</td><td>Call No</td><td>Due Date</td></tr>";
             $.each(issueList, function (n, b) {
                 if (general) b.dueDate = $('#txtDueDate').attr('name');
                 html += '<tr><td>' + b.accNo + '</td><td>' + b.title + '</td><td>' + b.author + '</td><td>' + b.publisher + '</td><td>' +
-                    b.callNo + '</td><td>' + b.dueDate + "</td><td><span class='spanLink' onclick='_removeBook(" + n + ")'>Remove</span></td></tr>";
+                    b.callNo + '</td><td>' + b.dueDate + '</td></tr>';
             });
             html += "</table><input type='button' class='buttonStyle' value='Issue' onclick='_onIssueClick()'/>";
         }
         $('#divIssueList').html(html);
-    }
-
-    function _removeBook(n) {
-        issueList.splice(n, 1);
-        showIssueList();
     }
 
     // A book-bank student: issue through the book bank (its lending period) or as general books.
