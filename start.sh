@@ -13,9 +13,14 @@ run=$top/.run/$PORT
 mkdir -p "$run"
 
 stop() {
-    [ -f "$run/nginx.pid" ] && kill "$(cat "$run/nginx.pid")" 2>/dev/null || true
-    [ -f "$run/mono.pid" ] && kill "$(cat "$run/mono.pid")" 2>/dev/null || true
-    rm -f "$run/nginx.pid" "$run/mono.pid"
+    for f in "$run/nginx.pid" "$run/mono.pid"; do
+        [ -f "$f" ] || continue
+        pid=$(cat "$f")
+        kill "$pid" 2>/dev/null || true
+        # wait until it is gone: a new server takes the same ports
+        while kill -0 "$pid" 2>/dev/null; do sleep 0.2; done
+        rm -f "$f"
+    done
 }
 if [ "${1:-}" = stop ]; then stop; exit 0; fi
 
