@@ -34,7 +34,9 @@ namespace Library.Tests
                     if (client.GetAsync(BaseUrl + "Signin.aspx").Result.StatusCode == HttpStatusCode.OK)
                         break;
                 }
-                catch (AggregateException) when (i < 60) { }
+                catch (AggregateException) when (i < 120) { }
+                if (i == 120)
+                    throw new Exception("the site did not answer at " + BaseUrl);
                 Thread.Sleep(1000);
             }
         }
