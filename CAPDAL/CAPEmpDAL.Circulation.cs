@@ -9,11 +9,11 @@ namespace NsCAPDAL
     public partial class CAPEmpDAL
     {
         /// <summary>The student (limits and lending period of the category, dueamount) and the books held, Title as
-        /// "title~callno". An invalid roll number or a student blocked from issue: one table with the message.</summary>
+        /// "title~callno". An invalid roll number: one table with the message (a blocked student is refused by BookIssue).</summary>
         public DataSet GetStudentBookIssues(string rollNo)
         {
             DataSet ds = Db.DataSet("SELECT s.studentid AS \"StudentId\", s.studentname AS \"StudentName\", c.coursename AS \"Course\", " +
-                "br.branchname AS \"Branch\", se.semestername AS \"Semester\", s.caste AS \"Caste\", s.blockbookissue, s.dueamount, " +
+                "br.branchname AS \"Branch\", se.semestername AS \"Semester\", s.caste AS \"Caste\", s.dueamount, " +
                 "CASE s.caste WHEN 'BK' THEN g.bblimit ELSE g.bookslimit END AS \"BooksLimit\", g.generalbooks, " +
                 "CASE s.caste WHEN 'BK' THEN g.bblending WHEN 'SW' THEN g.swlending ELSE g.gelending END AS \"LendingPeriod\", " +
                 "g.gelending AS generallendingperiod FROM tblStudents s JOIN tblCourses c ON c.courseid = s.courseid " +
@@ -26,8 +26,6 @@ namespace NsCAPDAL
                 return null;
             if (ds.Tables[0].Rows.Count == 0)
                 return Message("Invalid roll number");
-            if ((bool)ds.Tables[0].Rows[0]["blockbookissue"])
-                return Message("Book issue is blocked for this student");
             return ds;
         }
 

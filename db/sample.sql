@@ -257,7 +257,8 @@ SELECT b.slno, v.accno, v.booktype FROM tblLibraryBooks b JOIN tblLibraryTitles 
 -- The circulation desk's test rows (tests/CirculationTests.cs). Copies CT01-CT13 of four books: Fluid Mechanics CT01-CT02
 -- free, CT03 reference; Strength of Materials CT04 with Wahida (BK, through book bank), CT05 with Vamsi 8 days overdue, CT06 free;
 -- Control Systems CT07 free, CT08 with Yamini (SW) 2 days overdue, CT09 with Vamsi; Surveying CT10 with Prakash Rao (T120),
--- CT11 department, CT12 binding, CT13 damaged. Usha borrows nothing yet; Zakir is blocked.
+-- CT11 department, CT12 binding, CT13 damaged. Usha borrows nothing yet; Zakir (account 11521A0505/stud123) is blocked
+-- from issue and holds FA09 and BS08, issued before the block.
 INSERT INTO tblStudents (rollno, studentname, courseid, branchid, semesterid, sectionid, batch, caste, blockbookissue) VALUES
   ('11521A0501', 'Usha Rani', 1, 1, 7, 1, 2011, 'GE', false), ('11521A0502', 'Vamsi Krishna', 1, 2, 7, 1, 2011, 'GE', false),
   ('11521A0503', 'Wahida Khan', 1, 3, 7, 1, 2011, 'BK', false), ('11521A0504', 'Yamini Devi', 1, 1, 7, 2, 2011, 'SW', false),
@@ -285,5 +286,8 @@ INSERT INTO tblLibraryIssues (accno, studentid, employeeid, category, issuetype,
 SELECT v.accno, s.studentid, e.employeeid, v.category, v.issuetype, current_date - v.age, current_date + v.due, 1
 FROM (VALUES ('CT04', '11521A0503', NULL, 'B', 'B', 10, 170), ('CT05', '11521A0502', NULL, 'G', 'G', 22, -8),
     ('CT08', '11521A0504', NULL, 'S', 'G', 32, -2), ('CT09', '11521A0502', NULL, 'G', 'G', 3, 11),
-    ('CT10', NULL, 'T120', 'E', 'G', 5, 55)) v (accno, rollno, empcode, category, issuetype, age, due)
+    ('CT10', NULL, 'T120', 'E', 'G', 5, 55), ('FA09', '11521A0505', NULL, 'G', 'G', 5, 9), ('BS08', '11521A0505', NULL, 'G', 'G', 5, 9))
+    v (accno, rollno, empcode, category, issuetype, age, due)
 LEFT JOIN tblStudents s ON s.rollno = v.rollno LEFT JOIN tblEmployees e ON e.empcode = v.empcode;
+UPDATE tblLibraryAccNumbers SET issuestatus = 'Y' WHERE accno IN ('FA09', 'BS08');
+INSERT INTO tblUsers (usercode, password, studentid) SELECT rollno, 'stud123', studentid FROM tblStudents WHERE rollno = '11521A0505';

@@ -121,20 +121,23 @@ namespace Library.Tests
         public void BlockedStudentIsRefusedAtIssueUntilUnblocked()
         {
             string Students() => Call("blockissue.aspx", "Library_blockissue", "FillStudentsList", 2, 2010, 4, 1);
-            string Desk() => Call("LibCirculation.aspx", "Library_LibCirculation", "GetStudentNew", "10521A0408");
             int nirmala = int.Parse(Find(Students(), "value='(\\d+)'  onclick=[^>]*/></td><td align='center'>10521A0408<"));
+            string today = Browser.Today.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+            string Desk() => Call("LibCirculation.aspx", "Library_LibCirculation", "IssueBook", nirmala, "ZZ99|", "G", "S", today, "", "", "",
+                "10521A0408", today + "|", "G");
+            browser.SignIn("N001", "lib123");
             try
             {
                 Assert.Equal("", Call("blockissue.aspx", "Library_blockissue", "BlockUnBlock", 2, 4, 2010, 1, new[] { nirmala }));
                 Assert.Contains("value='" + nirmala + "' checked='checked'", Students());
-                Assert.Contains("Book issue is blocked for this student", Desk());
+                Assert.Equal("Book issue is blocked for this student", Desk());
             }
             finally
             {
                 Assert.Equal("", Call("blockissue.aspx", "Library_blockissue", "BlockUnBlock", 2, 4, 2010, 1, new int[0]));
             }
             Assert.DoesNotContain("checked='checked'", Students());
-            Assert.Contains("Nirmala Devi", Desk());
+            Assert.Equal("Acc.No. ZZ99: Invalid acc no", Desk());
         }
     }
 }

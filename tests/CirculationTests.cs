@@ -178,10 +178,16 @@ namespace Library.Tests
         }
 
         [Fact]
-        public void BlockedStudentGetsNoBook()
+        public void BlockedStudentGetsNoBookButIsShownWithTheBooksHeld()
         {
-            Assert.Contains("Book issue is blocked for this student", Desk("GetStudentNew", "11521A0505"));
-            Assert.Contains("Book issue is blocked for this student", Desk("GetStudent", "11521A0505"));
+            browser.SignIn("11521A0505", "stud123");
+            Assert.Contains(">BS08<", (string)browser.Ajax("library/studentsbooks.aspx", "Library_studentsbooks", "ShowStudentBookIssues"));
+            browser.Get("Signin.aspx?signout=1");
+            SignedIn();
+            Assert.Contains(">FA09<", Desk("GetStudent", "11521A0505"));
+            int id = Id(Desk("GetStudentNew", "11521A0505"), "id='hdnId' value='(\\d+)'");
+            Assert.Equal("Book issue is blocked for this student", Desk("IssueBook", id, "CT02|", "G", "S", Today(), "", "Fluid Mechanics|", "",
+                "11521A0505", Today(14) + "|", "G"));
         }
 
         [Fact]

@@ -12,7 +12,9 @@
         // Reserve of an acc no that is out: reserves its title for the signed-in person
         function onReserveClick(personId, strCode)
         {
-            var res = Library_BookSearch1.ReserveBook(personId, strCode, document.getElementById("<%= txtSearch.ClientID %>").value);
+            // the copy searched, as the result's View link names it (the search box may have changed since)
+            var accNo = /AccNo=([^"]*)"/.exec($('#hrview').attr('onclick'))[1];
+            var res = Library_BookSearch1.ReserveBook(personId, strCode, accNo);
             if (res.error == null && res.value == "")
                 alert('Reserved Successfully');
             else

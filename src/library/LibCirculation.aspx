@@ -109,7 +109,8 @@
             if (call('GetBookDetails', acc) == 'Invalid acc no') messages.push('Acc.No. ' + acc + ': Invalid acc no');
             else accNos.push(acc);
         });
-        var held = $('#tblIssue_Books tr[title]').filter(function () { return this.title > 0; }).length;
+        // the books held: rows of tblIssue_Books (GetStudentNew) or of tblIssues below its two head rows (GetStudent)
+        var held = $('#tblIssue_Books tr[title]').filter(function () { return this.title > 0; }).length + $('#tblIssues tr:gt(1)').length;
         var limit = parseInt($('#spnLimit').text(), 10);
         var answer = accNos.length > 0 ? call('GetBookDetailsNew', accNos, studentShown ? parseInt($('#hdnId').val(), 10) : 0,
             $('#txtDate').val(), studentShown ? 'S' : 'E', $('#txtDueDate').val()) : [];
@@ -157,7 +158,8 @@
     }
 
     function _onIssueClick() {
-        var caste = $('#spnCaste').text(), bookBank = $('#chkBB').prop('checked');
+        // with no #chkBB (the Books Held view) a book-bank student's books go through the book bank, as they are dated
+        var caste = $('#spnCaste').text(), bookBank = $('#chkBB').length > 0 ? $('#chkBB').prop('checked') : caste == 'Book Bank';
         var category = !studentShown ? 'E' : caste == 'Book Bank' ? 'B' : caste == 'Social Welfare' ? 'S' : 'G';
         var join = function (field) { return $.map(issueList, function (b) { return b[field] + '|'; }).join(''); };
         var msg = call('IssueBook', parseInt($('#hdnId').val(), 10), join('accNo'), category, studentShown ? 'S' : 'E', $('#txtDate').val(),
