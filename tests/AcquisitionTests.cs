@@ -124,6 +124,19 @@ namespace Library.Tests
             Assert.Equal(".00", ClosingOf2099());
         }
 
+        [Fact]
+        public void EditShowsTheRowsOwnCoverageAfterAnotherRowsEdit()
+        {
+            // IEEE journals (F) and Indian journals (I): the browser posts the first edit's radio button with the second Edit
+            var range = new Dictionary<string, string> { ["txtFrom"] = Day(-10), ["txtTo"] = Day(-10) };
+            string html = Post(browser.Get(ExpPage), new(range) { ["btnSearch"] = "Search" });
+            html = Post(html, range, "gvResult", "E$0");
+            Assert.Matches("id=\"[^\"]*radFor\"[^>]*checked", html);
+            html = Post(html, new(range) { ["Coverage"] = "radFor" }, "gvResult", "E$1");
+            Assert.Matches("id=\"[^\"]*radInd\"[^>]*checked", html);
+            Assert.DoesNotMatch("id=\"[^\"]*radFor\"[^>]*checked", html);
+        }
+
         [Theory]
         [InlineData("1", "trArea")]
         [InlineData("202", "trCoverage")]

@@ -1,11 +1,16 @@
 // Shared helpers of the Library pages, loaded by the master page after jQuery and jQuery UI.
 
+// The report's HTML: the contents of a div, or the table itself (rptbookslist's department basis puts the id on it).
+function _reportHtml(report) {
+    return report.tagName == 'TABLE' ? report.outerHTML : report.innerHTML;
+}
+
 // Prints the report (the element with id tblReport, or the given id) in a window of its own.
 function PrintReport(id) {
     var report = document.getElementById(id || 'tblReport');
     if (report == null) return;
     var w = window.open('', '_blank');
-    w.document.write('<html><head><title>' + document.title + '</title></head><body>' + report.innerHTML + '</body></html>');
+    w.document.write('<html><head><title>' + document.title + '</title></head><body>' + _reportHtml(report) + '</body></html>');
     w.document.close();
     w.focus();
     w.print();
@@ -15,7 +20,7 @@ function PrintReport(id) {
 function ExportToExcel(id, fileName) {
     var report = document.getElementById(id || 'tblReport');
     if (report == null) return;
-    var html = '<html><head><meta charset="utf-8"/></head><body>' + report.innerHTML + '</body></html>';
+    var html = '<html><head><meta charset="utf-8"/></head><body>' + _reportHtml(report) + '</body></html>';
     var blob = new Blob([html], { type: 'application/vnd.ms-excel' });
     var a = document.createElement('a');
     a.href = URL.createObjectURL(blob);

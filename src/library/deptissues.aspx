@@ -12,6 +12,7 @@ function _onBodyLoad() {
 }
 // Adds a copy to the list when it can go to the department, else says why not.
 function _addAccNo(accNo) {
+    if (/^\d+$/.test(accNo)) accNo = String(parseInt(accNo, 10)); // as GetBookDetails reads it, so Save finds the copy
     if ($("#tblBooks tr[data-accno='" + accNo + "']").length > 0)
         return;
     var res = Library_deptissues.GetBookDetails(accNo);

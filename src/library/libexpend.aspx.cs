@@ -118,10 +118,12 @@ public partial class Library_libexpend : System.Web.UI.Page
                 if (lblDeptType.Text == "D")
                 {
                     radDept.Checked = true;
+                    radMain.Checked = false;
                 }
                 else
                 {
                     radMain.Checked = true;
+                    radDept.Checked = false;
                 }
             }
             else if (lblCoverage.Text != "-")
@@ -130,10 +132,12 @@ public partial class Library_libexpend : System.Web.UI.Page
                 if (lblCoverage.Text == "I")
                 {
                     radInd.Checked = true;
+                    radFor.Checked = false;
                 }
                 else
                 {
                     radFor.Checked = true;
+                    radInd.Checked = false;
                 }
             }
             btnSave.Text = "Update";
