@@ -1,6 +1,8 @@
 using System;
 using System.Data;
 using System.Globalization;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Npgsql;
 
 namespace NsCAPDAL
@@ -67,14 +69,15 @@ namespace NsCAPDAL
         /// student holds (titleid, authorid, publisherid), and the lending periods.</summary>
         public DataSet GetBooksForIssue(string accNos, int studentId)
         {
+            string[] accs = Regex.Matches(accNos, "'((?:[^']|'')*)'").Cast<Match>().Select(m => m.Groups[1].Value.Replace("''", "'")).ToArray();
             return Db.DataSet("SELECT a.accno, t.title AS \"Title\", au.authorname AS \"Author\", p.publishername AS \"Publisher\", " +
                 "b.callno AS \"CallNo\", coalesce(CASE s.caste WHEN 'BK' THEN 'BB' ELSE s.caste END, 'E') AS category, " +
                 "b.titleid, b.authorid, b.publisherid, a.issuestatus AS \"IssueStatus\", a.booktype AS \"BookType\", 'Y' AS flag " +
-                BookJoins + "LEFT JOIN tblStudents s ON s.studentid = @s WHERE a.accno IN (" + accNos + ") " +
-                "ORDER BY array_position(ARRAY[" + accNos + "]::text[], a.accno::text);" +
+                BookJoins + "LEFT JOIN tblStudents s ON s.studentid = @s WHERE a.accno = ANY(@accs) " +
+                "ORDER BY array_position(@accs, a.accno::text);" +
                 "SELECT b.titleid, b.authorid, b.publisherid FROM tblLibraryIssues i JOIN tblLibraryAccNumbers a ON a.accno = i.accno " +
                 "JOIN tblLibraryBooks b ON b.slno = a.slno WHERE i.studentid = @s AND i.returndate IS NULL;" +
-                "SELECT gelending, bblending, swlending, excludesundays FROM tblLibrarySettings", Db.P("s", studentId));
+                "SELECT gelending, bblending, swlending, excludesundays FROM tblLibrarySettings", Db.P("s", studentId), Db.P("accs", accs));
         }
 
         /// <summary>Issues the copies "acc|acc|" to a student or an employee, with the due dates "d|d|" (empty: the

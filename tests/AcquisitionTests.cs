@@ -50,6 +50,23 @@ namespace Library.Tests
         }
 
         [Fact]
+        public void DepartmentAndTitleWithMarkupCharactersAreShownAsText()
+        {
+            site.Sql("UPDATE tblDepartments SET departmentname = 'Computer Science <CSE>' WHERE departmentid = 1;" +
+                "UPDATE tblLibraryTitles SET title = 'Data Structures <Revised>' WHERE titleid = 1");
+            try
+            {
+                Assert.Contains(">Computer Science &lt;CSE&gt;<", Requisitions());
+                Assert.Contains(">Data Structures &lt;Revised&gt;<", (string)browser.Ajax(PoPage, PoType, "ShowRequisitionDetails", 1));
+            }
+            finally
+            {
+                site.Sql("UPDATE tblDepartments SET departmentname = 'Computer Science' WHERE departmentid = 1;" +
+                    "UPDATE tblLibraryTitles SET title = 'Data Structures' WHERE titleid = 1");
+            }
+        }
+
+        [Fact]
         public void PurchaseOrderWithATakenNumberGivesTheMessageAndKeepsTheRequisition()
         {
             string answer = GeneratePO("LIB/PO/001", 1, 1, 1, "1,", 1);
@@ -113,6 +130,9 @@ namespace Library.Tests
             Assert.Contains("value=\"750.25\"", html);
             Assert.Contains("value=\"Update\"", html);
             Assert.Matches("id=\"[^\"]*radFor\"[^>]*checked", html);     // stored with coverage F
+            var other = new Browser(site);                                 // another user starts a new entry meanwhile
+            string page = other.Get(ExpPage);
+            other.PostBack(ExpPage, page, new Dictionary<string, string> { [Browser.Name(page, "btnNew")] = "New" });
             html = Post(html, new(range) { ["txtAmount"] = "1000", ["btnSave"] = "Update" });
             Assert.Contains(">1000.00</td>", html);
             Assert.DoesNotContain(">750.25</td>", html);

@@ -10,8 +10,9 @@ namespace Library.Tests
     public class CatalogueTests
     {
         const string Search1 = "library/BookSearch1.aspx", Reservations = "library/BookReservations.aspx";
+        readonly SiteFixture site;
         readonly Browser browser;
-        public CatalogueTests(SiteFixture site) { browser = new Browser(site); }
+        public CatalogueTests(SiteFixture site) { this.site = site; browser = new Browser(site); }
 
         /// <summary>Chooses the search type (its postback shows the input), then searches.</summary>
         string Search(string type, string word, string input = "txtSearch")
@@ -68,10 +69,11 @@ namespace Library.Tests
         {
             string Reserve(int personId, string code, string accNo) =>
                 (string)browser.Ajax(Search1, "Library_BookSearch1", "ReserveBook", personId, code, accNo);
+            Assert.Equal("Sign in to reserve a book", Reserve(3, "", "CD01"));   // the person is the one signed in
+            browser.SignIn("T102", "staff123");
             Assert.Equal("", Reserve(3, "", "CD01"));
-            Assert.Equal("You have already reserved this book", Reserve(3, "", "CD01"));
+            Assert.Equal("You have already reserved this book", Reserve(0, "", "CD01"));
             Assert.Equal("Invalid acc.no", Reserve(3, "", "X999"));
-            Assert.Equal("Sign in to reserve a book", Reserve(0, "", "CD01"));
             Assert.Matches("T102</td>((?!</tr>).)*Compiler Design", browser.Get(Reservations));
         }
 
@@ -182,6 +184,29 @@ namespace Library.Tests
             string text = List("ShowListBySubject", new[] { 1 }, new[] { "Computer Science" }, "1");
             Assert.Contains(">1001<", text);
             Assert.DoesNotContain(">1016<", text);
+        }
+
+        [Fact]
+        public void TitleWithMarkupCharactersIsShownAsText()
+        {
+            site.Sql("UPDATE tblLibraryTitles SET title = 'Thermodynamics <Revised>' WHERE title = 'Thermodynamics'");
+            try
+            {
+                const string shown = ">Thermodynamics &lt;Revised&gt;";
+                Assert.Contains(shown, Search("N", "1012"));
+                Assert.Contains(shown, (string)browser.Ajax("library/bokkdetails.aspx", "Library_bokkdetails", "ShowBookDetails", "1012"));
+                Assert.Contains(shown, List("ShowListByCourse", 1, "B.Tech", new[] { 3 }, new[] { "Mechanical" }, "0"));
+                Assert.Contains(shown, List("ShowListByDepartment", 3, "Mechanical", 0, "", "0"));
+                Assert.Contains(shown, List("ShowListBySubject", new[] { 3 }, new[] { "Mechanical" }, "0"));
+                const string reports = "library/unusedbooks.aspx", type = "Library_unusedbooks";
+                Assert.Contains(shown, (string)browser.Ajax(reports, type, "ShowUnUsedBooks", 3));
+                Assert.Contains(shown, (string)browser.Ajax(reports, type, "ShowReceivedBooks", 3, "01/01/2026",
+                    Browser.Today.ToString("dd/MM/yyyy"), new[] { 3 }, new[] { "Mechanical" }));
+            }
+            finally
+            {
+                site.Sql("UPDATE tblLibraryTitles SET title = 'Thermodynamics' WHERE title = 'Thermodynamics <Revised>'");
+            }
         }
 
         [Fact]

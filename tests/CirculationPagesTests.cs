@@ -8,8 +8,9 @@ namespace Library.Tests
     [Collection("site")]
     public class CirculationPagesTests
     {
+        readonly SiteFixture site;
         readonly Browser browser;
-        public CirculationPagesTests(SiteFixture site) { browser = new Browser(site); }
+        public CirculationPagesTests(SiteFixture site) { this.site = site; browser = new Browser(site); }
 
         string Call(string page, string type, string method, params object[] args) =>
             (string)browser.Ajax("library/" + page, type, method, args);
@@ -46,6 +47,9 @@ namespace Library.Tests
             string due = Find(details, "spnDueDate'>([^<]+)<");
             string threeDaysLate = System.DateTime.ParseExact(due, "dd/MM/yyyy", null).AddDays(3).ToString("dd/MM/yyyy");
             Assert.Equal("3|3 day(s)", Call("bookreturn.aspx", "Library_bookreturn", "FineCalculate", studentId, threeDaysLate, issueId));
+            Assert.Equal("Session expires, please logout and login", Call("bookreturn.aspx", "Library_bookreturn", "BookReturn", studentId, "BS03", 9, 5,
+                Find(details, "spnIssueDate'>([^<]+)<"), issueId, true, "", "10521A0403", due));
+            browser.SignIn("N001", "lib123");
             Assert.Equal("", Call("bookreturn.aspx", "Library_bookreturn", "BookReturn", studentId, "BS03", 9, 5,
                 Find(details, "spnIssueDate'>([^<]+)<"), issueId, true, "", "10521A0403", due));
             Assert.Contains("This book is not issued", Call("bookreturn.aspx", "Library_bookreturn", "ShowIssueDetails", "BS03", true));
@@ -104,6 +108,24 @@ namespace Library.Tests
         {
             browser.SignIn("T102", "staff123");
             Assert.Matches("<td>FA08</td><td>Financial Accounting</td>", browser.Get("library/staffissuebooks.aspx"));
+        }
+
+        [Fact]
+        public void TitleWithMarkupCharactersIsShownAsText()
+        {
+            site.Sql("UPDATE tblLibraryTitles SET title = 'Financial Accounting <Revised>' WHERE title = 'Financial Accounting'");
+            try
+            {
+                const string shown = ">Financial Accounting &lt;Revised&gt;";
+                Assert.Contains(shown, Call("StudentDues.aspx", "StudentDues", "getStdDues"));
+                Assert.Contains(shown, Call("issuetostaff.aspx", "issuetostaff", "GetEmployee", "T102"));
+                browser.SignIn("10521A0401", "stud123");
+                Assert.Contains(shown, Call("studentsbooks.aspx", "Library_studentsbooks", "ShowStudentBookIssues"));
+            }
+            finally
+            {
+                site.Sql("UPDATE tblLibraryTitles SET title = 'Financial Accounting' WHERE title = 'Financial Accounting <Revised>'");
+            }
         }
 
         [Fact]

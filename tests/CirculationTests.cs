@@ -69,6 +69,7 @@ namespace Library.Tests
         [Fact]
         public void ReturnAnOverdueBookWithPartOfTheFinePaid()
         {
+            SignedIn();
             Assert.Contains("_returnBook('CT05')", Desk("GetStudent", "11-502"));
             string details = Desk("ShowIssueDetails", "CT05", true);
             Assert.Contains("8 day(s)", details);
@@ -97,6 +98,7 @@ namespace Library.Tests
         [Fact]
         public void RenewOneBookPayingItsFine()
         {
+            SignedIn();
             string details = Desk("ShowIssueDetailsForReturn", "1007", true);
             Assert.Contains("id='spnFine'>5.00<", details);
             Assert.Equal("", Desk("BookRenewal", Id(details, "spnIssueId'>(\\d+)<"), 5));
@@ -202,6 +204,11 @@ namespace Library.Tests
             Assert.Equal("Session expires, please logout and login",
                 Desk("BulkBookReturn", new[] { "CT04" }, new[] { "0" }, new[] { "0" }, new[] { "" }, new[] { 1 }, new[] { "S" }, new[] { 1 }, ""));
             Assert.Equal("SE", Desk("BulkBookRenewal", new[] { 1 }, new[] { "0" }, new[] { 0 }, "", new[] { "0" }));
+            string details = Desk("ShowIssueDetails", "CT04", true);
+            Assert.Equal("Session expires, please logout and login", Desk("BookReturn", Id(details, "spnId'>(\\d+)<"), "CT04", 0, 0,
+                Find(details, "spnIssueDate'>([^<]+)<"), Id(details, "spnIssueId'>(\\d+)<"), true, Today(), "", ""));
+            Assert.Equal("Session expires, please logout and login", Desk("BookRenewal", Id(details, "spnIssueId'>(\\d+)<"), 0));
+            Assert.Contains(">CT04<", Desk("ShowIssueDetailsNew", "CT04", ""));   // still issued
         }
     }
 }

@@ -52,6 +52,19 @@ namespace Library.Tests
                 throw new Exception("start.sh " + arg + " exited with " + p.ExitCode);
         }
 
+        /// <summary>Runs SQL on the tests' database, as start.sh reaches it: for stored text that no page enters.</summary>
+        public void Sql(string sql)
+        {
+            var psi = new ProcessStartInfo("psql") { UseShellExecute = false };
+            foreach (string arg in new[] { "-h", "127.0.0.1", "-U", "caplibrary", "-d", "caplibrary_test_" + port, "-v", "ON_ERROR_STOP=1", "-qc", sql })
+                psi.ArgumentList.Add(arg);
+            psi.Environment["PGPASSWORD"] = "caplibrary";
+            using var p = Process.Start(psi);
+            p.WaitForExit();
+            if (p.ExitCode != 0)
+                throw new Exception("psql exited with " + p.ExitCode);
+        }
+
         public void Dispose() => Run("stop");
     }
 

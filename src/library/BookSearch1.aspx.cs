@@ -97,11 +97,11 @@ public partial class Library_BookSearch1 : System.Web.UI.Page
                     sbBook.Append(" <td>Availble</td>");
                 }
                 sbBook.Append("</tr>");
-                sbBook.Append("<tr align='left'><td style='text-transform:capitalize'>" + drBook["Title"].ToString() + "</td>");
-                sbBook.Append("<td>" + drBook["Author"].ToString() + "</td>");
+                sbBook.Append("<tr align='left'><td style='text-transform:capitalize'>" + HttpUtility.HtmlEncode(drBook["Title"].ToString()) + "</td>");
+                sbBook.Append("<td>" + HttpUtility.HtmlEncode(drBook["Author"].ToString()) + "</td>");
                 sbBook.Append("<td>" + (drBook["Type"].ToString() == "I" ? "Issue" : "Reference") + "</td>");
-                sbBook.Append("<td>" + drBook["RakNo"].ToString() + "</td>");
-                sbBook.Append("<td>" + drBook["SubRakNo"].ToString() + "</td>");
+                sbBook.Append("<td>" + HttpUtility.HtmlEncode(drBook["RakNo"].ToString()) + "</td>");
+                sbBook.Append("<td>" + HttpUtility.HtmlEncode(drBook["SubRakNo"].ToString()) + "</td>");
 
                 if (drBook["Type"].ToString() == "I")
                 {
@@ -113,7 +113,7 @@ public partial class Library_BookSearch1 : System.Web.UI.Page
                     else 
                     {
                         sbBook.Append("<div style='float:left'>NO&nbsp;</div>");
-                        sbBook.Append("<div style='float:left'><span class='spanLink' onclick='window.open (\"BookIssueDetails.aspx?AccNo=" + txtSearch.Text + "\",\"Issue\",\"status=1,toolbar=1,width=650,height=250\");'   target ='_blank' id='hrview' style='color:Blue;'  >View</span>&nbsp;</div>");
+                        sbBook.Append("<div style='float:left'><span class='spanLink' onclick='window.open (\"BookIssueDetails.aspx?AccNo=" + HttpUtility.UrlEncode(txtSearch.Text) + "\",\"Issue\",\"status=1,toolbar=1,width=650,height=250\");'   target ='_blank' id='hrview' style='color:Blue;'  >View</span>&nbsp;</div>");
                         int personId = 0;
                         string strCode = string.Empty;
                         if (Session["LevelId"] == null)
@@ -125,7 +125,7 @@ public partial class Library_BookSearch1 : System.Web.UI.Page
                         {
                             if (Session["UserId"] != null)
                             {
-                                personId = Convert.ToInt16(Session["UserId"]);
+                                personId = Convert.ToInt32(Session["UserId"]);
 
                             }
 
@@ -159,15 +159,15 @@ public partial class Library_BookSearch1 : System.Web.UI.Page
                 Label lbAvail = (Label)footerRow.FindControl("lblTotalAvail");
                 if (lbIssues != null && intTotal != DBNull.Value )
                 {
-                    lbIssues.Text = Convert.ToInt16(intTotal).ToString();
+                    lbIssues.Text = Convert.ToInt32(intTotal).ToString();
                 }
                 if (lbRefs != null && intTot != DBNull.Value )
                 {
-                    lbRefs.Text = Convert.ToInt16(intTot).ToString();
+                    lbRefs.Text = Convert.ToInt32(intTot).ToString();
                 }
                 if (lbAvail != null && intAvail != DBNull.Value )
                 {
-                    lbAvail.Text = Convert.ToInt16(intAvail).ToString();
+                    lbAvail.Text = Convert.ToInt32(intAvail).ToString();
                 }
             }
         }
@@ -231,17 +231,19 @@ public partial class Library_BookSearch1 : System.Web.UI.Page
             catch (Exception ex)
             {
 
-                ScriptManager.RegisterStartupScript(gvBooks, gvBooks.GetType(), "Error", "<script language='javascript'>  Raiserror('" + ex.Message + "'); </script> ", false);
+                ScriptManager.RegisterStartupScript(gvBooks, gvBooks.GetType(), "Error", "<script language='javascript'>  Raiserror('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "'); </script> ", false);
             }
         }
         
     }
     #endregion
 
-    /// <summary>Reserve of an acc no that is out (onReserveClick): reserves the title of the copy.</summary>
-    [Ajax.AjaxMethod]
+    /// <summary>Reserve of an acc no that is out (onReserveClick): reserves the title of the copy for the signed-in person.</summary>
+    [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.Read)]
     public string ReserveBook(int personId, string strCode, string accNo)
     {
+        personId = Session["LevelId"] == null ? 0 : Convert.ToInt32(Session["UserId"]);
+        strCode = Session["LevelId"] == null ? Convert.ToString(Session["UserCode"]) : "";
         objEmp = new CAPEmpDAL();
         DataTable dtBook = objEmp.BookSearchNew('N', accNo);
         if (dtBook == null || dtBook.Rows.Count == 0)

@@ -545,7 +545,7 @@ public partial class Library_LibCirculation : System.Web.UI.Page
             }
            
             string msg = "";
-            int userId = Convert.ToInt16(Session["UserId"]);
+            int userId = Convert.ToInt32(Session["UserId"]);
             if(IssueTo=="S")
                 msg = objEmp.BookIssue(AccNos, Id,0,Convert.ToChar(category), _issueDate, strduedate, userId,strIssueType);
             else
@@ -597,7 +597,7 @@ public partial class Library_LibCirculation : System.Web.UI.Page
                         "<div style='float:left'><input type='button' class='buttonStyle' value='Go...' onclick='LoadBookDetails()'/></div>" +
                         "<div style='float:left'><span id='spnLimit' style='display:none'>" + limit + "</span></div></td></tr>");
                 }
-                else if(limit>=count)
+                else if(limit<=count)
                 {
                     sbStaff.Append("<tr><td colspan='4' class='style24'>No issue tokens !</td></tr>");
                 }
@@ -880,6 +880,8 @@ public partial class Library_LibCirculation : System.Web.UI.Page
     public string BookReturn(int PersonId, string Accno, int Fine, int BeingPaid, string IssueDate,
         int IssueId, bool IsStudent,string returnDate,string strCode,string dueDate)
     {
+        if (Session["LevelId"] == null || Session["UserId"] == null)
+            return "Session expires, please logout and login";
         objEmp = new CAPEmpDAL();
         if (General.IsNumber(Accno))
             Accno = Convert.ToString(int.Parse(Accno)); 
@@ -891,7 +893,7 @@ public partial class Library_LibCirculation : System.Web.UI.Page
         StringBuilder sb = new StringBuilder();
         int userId = 0;
         if (HttpContext.Current.Session["UserId"] != null)
-            userId = Convert.ToInt16(HttpContext.Current.Session["UserId"]);
+            userId = Convert.ToInt32(HttpContext.Current.Session["UserId"]);
         string msg = "";
         msg = objEmp.BookReturn(PersonId, Accno, Fine, BeingPaid, IssueDate, IssueId, IsStudent,returnDate,
             userId);
@@ -908,7 +910,7 @@ public partial class Library_LibCirculation : System.Web.UI.Page
                 returnDate = General.DateConversion(returnDate);
             else
                 returnDate = General.ConvertUTCTimeToIndianTime().ToString("dd/MMM/yyyy");
-            int userId = Convert.ToInt16(HttpContext.Current.Session["UserId"]);
+            int userId = Convert.ToInt32(HttpContext.Current.Session["UserId"]);
             objEmp = new CAPEmpDAL();
             return objEmp.SaveBulkBookReturn(arrAccNo, arrfineAmount, arrpaidAmount, arrIssueDate, arrIssueId, arrIssueTo, arrId,
                 returnDate,userId);
@@ -1139,9 +1141,11 @@ public partial class Library_LibCirculation : System.Web.UI.Page
         }
         return sb.ToString();
     }
-    [Ajax.AjaxMethod]
+    [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.Read)]
     public string BookRenewal(int IssueId, int Fine)
     {
+        if (Session["LevelId"] == null || Session["UserId"] == null)
+            return "Session expires, please logout and login";
         objEmp = new CAPEmpDAL();
         string msg = "";
         msg = objEmp.BookRenewal(IssueId, Fine);
@@ -1159,7 +1163,7 @@ public partial class Library_LibCirculation : System.Web.UI.Page
             else
                 renewalDate = General.ConvertUTCTimeToIndianTime().ToString("dd-MMM-yyyy");
              return objEmp.SaveBulkBookRenewal(arrIssueId, arrFine, arrStudentId, renewalDate,arrFinePaid,
-                 Convert.ToInt16(Session["UserId"]));
+                 Convert.ToInt32(Session["UserId"]));
          
         }
         return "SE";

@@ -35,9 +35,9 @@ public partial class StudentDues : System.Web.UI.Page
             {
                 style = " style='display:block'";
             }
-            sb.Append("<tr " + style+"><td>"+(i+1)+"</td><td>" + dt.Rows[i]["AccNo"].ToString() + "</td>");
-            sb.Append("<td>" + dt.Rows[i]["Title"].ToString() + "</td><td>" + dt.Rows[i]["RollNo"].ToString() + "</td>");
-            sb.Append("<td>" + dt.Rows[i]["StudentName"].ToString() + "</td><td>" + dt.Rows[i]["IssueDate"].ToString() + "</td>");
+            sb.Append("<tr " + style+"><td>"+(i+1)+"</td><td>" + HttpUtility.HtmlEncode(dt.Rows[i]["AccNo"].ToString()) + "</td>");
+            sb.Append("<td>" + HttpUtility.HtmlEncode(dt.Rows[i]["Title"].ToString()) + "</td><td>" + HttpUtility.HtmlEncode(dt.Rows[i]["RollNo"].ToString()) + "</td>");
+            sb.Append("<td>" + HttpUtility.HtmlEncode(dt.Rows[i]["StudentName"].ToString()) + "</td><td>" + dt.Rows[i]["IssueDate"].ToString() + "</td>");
             sb.Append("<td>" + dt.Rows[i]["DueDate"].ToString() + "</td><td>" + dt.Rows[i]["NoOfDays"].ToString() + "</td></tr>");
         }
         sb.Append("<tr><td colspan='6' align='left'><input type='button' class='buttonStyle' id='prvButt' disabled='disabled' onclick='OnPrevClick()' value='Prev' />&nbsp;&nbsp;<input type='button' class='buttonStyle' id='nxtButt' disabled='disabled' onclick='OnNextClick()' value='Next' /></td>");

@@ -61,7 +61,7 @@ public partial class Library_accessionregister : System.Web.UI.Page
         sb.Append("<table width='100%' cellspacing='0' cellpadding='2' class='gvStyle'>");
         sb.Append("<tr class='gvHeaderStyle' align='left'><td>Sl.No</td><td>Acc.No</td><td>Title</td><td>Author</td><td>Publisher</td><td>Edition</td><td>Volume</td>");
         sb.Append("<td>Year</td><td align='right'>Cost</td><td>No.Of</br>Pages</td><td>Call.No</td><td>Invoice.No</td><td>Supplier</td></tr>");
-        int count = 1;
+        int count = (pageNo - 1) * _rowsPerPage + 1;
         foreach (DataRow dr in dtADetails.Rows)
         {
             string trColor = string.Empty;
@@ -168,8 +168,9 @@ public partial class Library_accessionregister : System.Web.UI.Page
             Document document = new Document(new Rectangle(841.35f, 594.9f), 10f, 10f, 10f, 10f);
             string strAttachment = Server.MapPath("../TempPhotos");
             string folderPath = "/libaccregister";
-            string filePath = strAttachment + folderPath + General.ConvertUTCTimeToIndianTime().ToString("ddMMyyyyhhmm") + ".pdf";
-            string downloadFilePath = "http://" + HttpContext.Current.Request.ServerVariables["HTTP_HOST"] + HttpContext.Current.Request.ApplicationPath + "/TempPhotos/libaccregister" + General.ConvertUTCTimeToIndianTime().ToString("ddMMyyyyhhmm") + ".pdf";
+            string fileStamp = General.ConvertUTCTimeToIndianTime().ToString("ddMMyyyyHHmmssfff");
+            string filePath = strAttachment + folderPath + fileStamp + ".pdf";
+            string downloadFilePath = "http://" + HttpContext.Current.Request.ServerVariables["HTTP_HOST"] + HttpContext.Current.Request.ApplicationPath + "/TempPhotos/libaccregister" + fileStamp + ".pdf";
             FileStream pdfFile = null; //the served iTextSharp port does not close the file with the document
 
             try

@@ -34,9 +34,9 @@ public partial class Library_bokkdetails : System.Web.UI.Page
         {
             DataRow dr = dt.Rows[0];
             strHtml.Append("<table width='100%' cellspacing='0' cellpadding='2' class='popupTable'>");
-            strHtml.Append("<tr><td style='width:15%' align='right'>Title</td><td style='width:1%'>:</td><td align='left'>" + dr["Title"].ToString() + "</td></tr>");
-            strHtml.Append("<tr><td align='right'>Author</td><td>:</td><td align='left'>" + dr["Author"].ToString() + "</td></tr>");
-            strHtml.Append("<tr><td align='right'>Publisher</td><td>:</td><td align='left'>" + dr["PublisherName"].ToString() + "</td></tr>"); 
+            strHtml.Append("<tr><td style='width:15%' align='right'>Title</td><td style='width:1%'>:</td><td align='left'>" + HttpUtility.HtmlEncode(dr["Title"].ToString()) + "</td></tr>");
+            strHtml.Append("<tr><td align='right'>Author</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(dr["Author"].ToString()) + "</td></tr>");
+            strHtml.Append("<tr><td align='right'>Publisher</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(dr["PublisherName"].ToString()) + "</td></tr>"); 
             strHtml.Append("<tr><td align='right'>Type</td><td>:</td><td align='left'>"+ (dr["Type"].ToString()=="I"?"Issue":"Reference") +"</td></tr>");
             strHtml.Append("</table>");
         }

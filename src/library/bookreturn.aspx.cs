@@ -171,6 +171,8 @@ public partial class Library_bookreturn : System.Web.UI.Page
     [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
     public string BookReturn(int PersonId, string Accno, int Fine, int BeingPaid, string IssueDate, int IssueId, bool IsStudent, string returnDate, string strCode, string dueDate)
     {
+        if (Session["LevelId"] == null || Session["UserId"] == null)
+            return "Session expires, please logout and login";
         objEmp = new CAPEmpDAL();
         if (General.IsNumber(Accno))
         {
@@ -189,7 +191,7 @@ public partial class Library_bookreturn : System.Web.UI.Page
 
         if (System.Web.HttpContext.Current.Session["UserId"] != null)
         {
-            UserId = Convert.ToInt16(System.Web.HttpContext.Current.Session["UserId"]);
+            UserId = Convert.ToInt32(System.Web.HttpContext.Current.Session["UserId"]);
         }
         
 

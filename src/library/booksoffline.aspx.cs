@@ -30,7 +30,7 @@ public partial class Library_booksoffline : System.Web.UI.Page
         {
             fileLocation = updFile.PostedFile.FileName;
             fileLocation = Path.GetFileName(fileLocation);
-            fileLocation = Server.MapPath("../TempPhotos") + "/Admn_" + Session.SessionID + "_" + fileLocation;
+            fileLocation = Server.MapPath("../TempPhotos") + "/Admn_" + Session.SessionID + "_" + Path.GetFileNameWithoutExtension(fileLocation) + ".xls";
             updFile.PostedFile.SaveAs(fileLocation);
             CAPAdminDAL _adminDal = new CAPAdminDAL();
             String ConString = "Provider=Microsoft.Jet.OlEDB.4.0;data source=" + fileLocation + ";Extended Properties='Excel 8.0;HDR=YES;ImportMixedTypes=Text;imex=1'";
@@ -60,7 +60,7 @@ public partial class Library_booksoffline : System.Web.UI.Page
                             call_no = (sno).ToString();
                             _deptIds.Clear();
                             string deptids = (_row["Department"] != DBNull.Value) ? _row["Department"].ToString().Trim() : "";
-                            rw = _dtAllDepts.Select("departmentname='" + deptids + "'");
+                            rw = _dtAllDepts.Select("departmentname='" + deptids.Replace("'", "''") + "'");
                             int alocatedToId = 0;
                             if (deptids != string.Empty)
                             {
@@ -84,10 +84,10 @@ public partial class Library_booksoffline : System.Web.UI.Page
                                         if (_depts[ix].Trim() != string.Empty)
                                         {
 
-                                            rw = _dtAllDepts.Select("departmentname='" + _depts[ix].Trim() + "'");
+                                            rw = _dtAllDepts.Select("departmentname='" + _depts[ix].Trim().Replace("'", "''") + "'");
                                             if (rw.Length == 0)
                                             {
-                                                rw = _dtAllDepts.Select("departmentcode='" + _depts[ix].Trim() + "'");
+                                                rw = _dtAllDepts.Select("departmentcode='" + _depts[ix].Trim().Replace("'", "''") + "'");
                                                 if (rw.Length == 0)
                                                 {
                                                     _finish = false;
@@ -273,6 +273,8 @@ public partial class Library_booksoffline : System.Web.UI.Page
                 }
                 
             }
+            if (File.Exists(fileLocation))
+                File.Delete(fileLocation);
             if (_finish && _complete != false)
             {
                 lblError.Text = "Books are imported successfully";

@@ -58,7 +58,7 @@ public class Library_equipreport : System.Web.UI.Page
                 sb.Append("</tr>");
                 i++;
             }
-            if (i > 0)
+            if (i > 1)
             {
                 sb.Append("<tr><td colspan='6' style='height:100px'>&nbsp;</td></tr>");
                 sb.Append("<tr class='reportHeading2'>");
@@ -68,7 +68,7 @@ public class Library_equipreport : System.Web.UI.Page
             sb.Append("</table>");
 
             sb.Append("</div>");
-            if (i > 0)
+            if (i > 1)
             {
                 sb.Append(General.AppendUtilityButtons(true, ""));
             }

@@ -47,10 +47,10 @@ public partial class issuetostaff : System.Web.UI.Page
                 DataRow dr = ds.Tables[0].Rows[0];
                 sb.Append("<table><tr><td style='width:80%'><table width='95%' cellspacing='2' cellpadding='2' id='tblStaff'  class='innerTable'>");
                 //first row
-                sb.Append("<tr align='left'><td align='right' style='width:20%'><b>Name :</b></td><td style='width:35%'>" + dr["EmployeeName"].ToString() + "</td>");
-                sb.Append("<td align='right' style='width:20%'><b>Designation :</b></td><td style='width:25%'>" + dr["Designation"].ToString() + "</td></tr>");
+                sb.Append("<tr align='left'><td align='right' style='width:20%'><b>Name :</b></td><td style='width:35%'>" + HttpUtility.HtmlEncode(dr["EmployeeName"].ToString()) + "</td>");
+                sb.Append("<td align='right' style='width:20%'><b>Designation :</b></td><td style='width:25%'>" + HttpUtility.HtmlEncode(dr["Designation"].ToString()) + "</td></tr>");
                 //second row
-                sb.Append("<tr align='left'><td align='right'><b>Department :</b></td><td>" + dr["Department"].ToString() + "</td></tr>");
+                sb.Append("<tr align='left'><td align='right'><b>Department :</b></td><td>" + HttpUtility.HtmlEncode(dr["Department"].ToString()) + "</td></tr>");
                 sb.Append("<tr><td colspan='4'><input type='hidden' id='hdnStaffId' value='" + dr["EmployeeId"].ToString() + "'/></td></tr>");
                 int BooksLimit = int.Parse(dr["BooksLimit"].ToString());
                 int IssueBooks = ds.Tables[1].Rows.Count;
@@ -60,7 +60,7 @@ public partial class issuetostaff : System.Web.UI.Page
                     sb.Append("<div style='float:left'><input type='button' class='buttonStyle' value='Go...' onclick='LoadBookDetails()'/></div>");
                     sb.Append("<div style='float:left'><span id='spnBooksLimit' style='display:none'>" + BooksLimit + "</span></div></td></tr>");
                 }
-                else if (BooksLimit >= IssueBooks)
+                else if (BooksLimit <= IssueBooks)
                 {
                     sb.Append("<tr><td colspan='4' class='style24'>No issue tokens !</td></tr>");
                 }
@@ -75,7 +75,7 @@ public partial class issuetostaff : System.Web.UI.Page
                     for (int i = 0; i < IssueBooks; i++)
                     {
                         dr = ds.Tables[1].Rows[i];
-                        sb.Append("<tr align='left'><td>" + dr["AccNo"].ToString() + "</td><td>" + dr["Title"].ToString() + "</td><td>" + dr["IssueDate"].ToString());
+                        sb.Append("<tr align='left'><td>" + HttpUtility.HtmlEncode(dr["AccNo"].ToString()) + "</td><td>" + HttpUtility.HtmlEncode(dr["Title"].ToString()) + "</td><td>" + dr["IssueDate"].ToString());
                         sb.Append("</td><td>" + dr["DueDate"].ToString() + "</td></tr>");
                     }
                     sb.Append("</table>");

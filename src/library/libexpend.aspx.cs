@@ -9,7 +9,12 @@ using NsCAPDAL;
 public partial class Library_libexpend : System.Web.UI.Page
 {
     CAPEmpDAL objEmp;
-    static int _serialNo;
+    // the entry being edited (0 for a new one), kept with the user's own page
+    int _serialNo
+    {
+        get { return ViewState["SerialNo"] == null ? 0 : (int)ViewState["SerialNo"]; }
+        set { ViewState["SerialNo"] = value; }
+    }
     
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -90,7 +95,7 @@ public partial class Library_libexpend : System.Web.UI.Page
         divNew.Style.Add("display", "block");
         btnNew.Enabled = false;
         _serialNo = 0;
-        btnNew.Text = "New";
+        btnSave.Text = "Save";
         System.Web.UI.ScriptManager.RegisterStartupScript(this, this.GetType(), "Resize",
                                                               "ResizeIFrame();", true);
     }

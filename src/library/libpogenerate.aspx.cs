@@ -62,8 +62,8 @@ public partial class Library_libpogenerate : System.Web.UI.Page
                         strHtml.Append("<tr align='left'>");
                         strHtml.Append("<td>" + cnt + "</td>");
                         strHtml.Append("<td>" + dr["ReqDate"].ToString() + "</td>");
-                        strHtml.Append("<td>" + dr["DepartmentName"].ToString() + "</td>");
-                        strHtml.Append("<td>" + dr["EmployeeName"].ToString() + "</td>");
+                        strHtml.Append("<td>" + HttpUtility.HtmlEncode(dr["DepartmentName"].ToString()) + "</td>");
+                        strHtml.Append("<td>" + HttpUtility.HtmlEncode(dr["EmployeeName"].ToString()) + "</td>");
                         strHtml.Append("<td><div class='viewimage' onclick='_viewDetails(" + dr["SerialNo"].ToString() + ")'></div></td>");
                         strHtml.Append("</tr>");
                         cnt++;
@@ -106,7 +106,7 @@ public partial class Library_libpogenerate : System.Web.UI.Page
             {
                 strHtml.Append("<tr align='left' title='"+ dr["SequenceNo"].ToString() +"'>");
                 strHtml.Append("<td>" + cnt + "</td>");
-                strHtml.Append("<td title='" + dr["TitleId"].ToString() + "'>" + dr["Title"].ToString().Replace("'", "") + "</td>");
+                strHtml.Append("<td title='" + dr["TitleId"].ToString() + "'>" + HttpUtility.HtmlEncode(dr["Title"].ToString().Replace("'", "")) + "</td>");
                 DataRow[] drAuthors = dtAuthors.Select("TitleId=" + dr["TitleId"].ToString() + " And SequenceNo=" + dr["SequenceNo"].ToString());
                 string authorNames = "";
                 string authorIds = "";
@@ -115,8 +115,8 @@ public partial class Library_libpogenerate : System.Web.UI.Page
                     authorIds += drr["AuthorId"].ToString() + ",";
                     authorNames += drr["AuthorName"].ToString() + ",";
                 }
-                strHtml.Append("<td title='" + authorIds + "'>" + authorNames + "</td>");
-                strHtml.Append("<td title='" + dr["PublisherId"].ToString() + "'>" + dr["PublisherName"].ToString() + "</td>");
+                strHtml.Append("<td title='" + authorIds + "'>" + HttpUtility.HtmlEncode(authorNames) + "</td>");
+                strHtml.Append("<td title='" + dr["PublisherId"].ToString() + "'>" + HttpUtility.HtmlEncode(dr["PublisherName"].ToString()) + "</td>");
                 reqQty = System.Convert.ToInt16(dr["ReqQty"]);
                 availableQty = System.Convert.ToInt16(dr["AvailQty"]);
                 strHtml.Append("<td align='right'>" + reqQty + "</td>");
@@ -190,12 +190,12 @@ public partial class Library_libpogenerate : System.Web.UI.Page
             strHtml.Append("<tr class='reportData1'><td></td><td colspan='6'>Please supply/arrange to procure the following books for the department of Library as per the details given below  </td></tr>");
             strHtml.Append("<tr class='reportData1'><td></td><td colspan='6'>The indent is placed after oral & written negotiations with you and this must be scrupulously adhered to.</td></tr>");
             strHtml.Append("</table><br/>");
-            strHtml.Append("<table class='reportTable' border='1' cellspaging='0' width='95%'>");
+            strHtml.Append("<table class='reportTable' border='1' cellspacing='0' width='95%'>");
             strHtml.Append("<tr class='reportHeading1' align='left'><td style='width:5%'>Sl.No</td><td style='width:50%'>Description of the book in detail</td><td style='width:10%'>Req.Qty</td><td>Remarks</td></tr>");
             for (int k = 0; k < arrTitleNames.Length; k++)
             {
                 strHtml.Append("<tr class='reportData1'><td>" + Convert.ToString(k + 1) + "</td>");
-                strHtml.Append("<td align='left'>" +  arrTitleNames[k] + " ( " + arrAuthorNames[k] + " ; " + arrPublisherNames[k] + " )</td>");
+                strHtml.Append("<td align='left'>" + HttpUtility.HtmlEncode(arrTitleNames[k] + " ( " + arrAuthorNames[k] + " ; " + arrPublisherNames[k] + " )") + "</td>");
                 strHtml.Append("<td>" + arrQty[k] + "</td>");
                 strHtml.Append("<td align='left'></td></tr>");
             }

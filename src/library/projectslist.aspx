@@ -9,7 +9,6 @@
     function CourseOnChange() {
         RefreshDiv();
         $('#divBranch').html(projectslist.FillBranches(parseInt(_ddlcourse.val())).value);
-        $('#ddlBranch').change(RefreshDiv);
     }
     function RefreshDiv() {
         $('#divResults').html('');

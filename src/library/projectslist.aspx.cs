@@ -56,7 +56,7 @@ public partial class projectslist : System.Web.UI.Page
         StringBuilder sb = new StringBuilder();
         objAdmin = new CAPAdminDAL();
         DataSet dsBranches = objAdmin.GetBranches(CourseId);
-        sb.Append("<select style='width:96%' id='ddlBranch'><option value='0' onchange='RefreshDiv()'>-Select-</option>");
+        sb.Append("<select style='width:96%' id='ddlBranch' onchange='RefreshDiv()'><option value='0'>-Select-</option>");
         foreach (DataRow dr in dsBranches.Tables[0].Rows)
         {
             sb.Append("<option value='" + HttpUtility.HtmlEncode(dr["BranchId"].ToString()) + "'>" + HttpUtility.HtmlEncode(dr["BranchName"].ToString()) + "</option>");

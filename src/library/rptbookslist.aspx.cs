@@ -69,7 +69,7 @@ public partial class Library_rptbookslist : System.Web.UI.Page
         if (dt != null)
         {
             strHTML.Append("<div id='tblReport' style='background-color:White;width:1000px;overflow-x:scroll'>");
-            strHTML.Append(General.ReportHead(courseName+ " BOOKS LIST"));
+            strHTML.Append(General.ReportHead(HttpUtility.HtmlEncode(courseName) + " BOOKS LIST"));
             strHTML.Append("<table width='100%' cellspacing='0' cellpadding='2'>");
             for (int i = 0; i < arrDeptId.Length; i++)
             {
@@ -78,7 +78,7 @@ public partial class Library_rptbookslist : System.Web.UI.Page
                     DataRow[] drDept = dt.Select("DepartmentId=" + arrDeptId[i]);
                     if (drDept.Length > 0)
                     {
-                        strHTML.Append("<tr align='left' class='reportHeading2WithBackground'><td colspan='5'>" + arrDeptName[i] + "</td></tr>");
+                        strHTML.Append("<tr align='left' class='reportHeading2WithBackground'><td colspan='5'>" + HttpUtility.HtmlEncode(arrDeptName[i]) + "</td></tr>");
                         strHTML.Append("<tr class='reportHeading2WithBackground' align='left'>");
                         strHTML.Append("<td class='cellBorder'>Sl.No</td><td class='cellBorder'>Acc.No.</td><td class='cellBorder'>Title</td>");
                         strHTML.Append("<td class='cellBorder'>Author(s)</td><td class='cellBorder'>Publisher</td></tr>");
@@ -87,10 +87,10 @@ public partial class Library_rptbookslist : System.Web.UI.Page
                         {
                             strHTML.Append("<tr align='left'>");
                             strHTML.Append("<td class='cellBorder'>" + sno + "</td>");
-                            strHTML.Append("<td class='cellBorder'>" + dr["AccNo"].ToString() + "</td>");
-                            strHTML.Append("<td class='cellBorder'>" + dr["Title"].ToString() + "</td>");
-                            strHTML.Append("<td class='cellBorder'>" + dr["Authors"].ToString() + "&nbsp;</td>");
-                            strHTML.Append("<td class='cellBorder'>" + dr["Publisher"].ToString() + "&nbsp;</td>");
+                            strHTML.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["AccNo"].ToString()) + "</td>");
+                            strHTML.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["Title"].ToString()) + "</td>");
+                            strHTML.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["Authors"].ToString()) + "&nbsp;</td>");
+                            strHTML.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["Publisher"].ToString()) + "&nbsp;</td>");
                             strHTML.Append("</tr>");
                             sno++;
                         }
@@ -116,11 +116,11 @@ public partial class Library_rptbookslist : System.Web.UI.Page
             strHTML.Append("<div  style='background-color:White;width:1000px;overflow-x:scroll'>");
             if (courseId > 0)
             {
-                strHTML.Append(General.ReportHead(courseName + ", "+deptName + " BOOKS LIST"));
+                strHTML.Append(General.ReportHead(HttpUtility.HtmlEncode(courseName + ", " + deptName) + " BOOKS LIST"));
             }
             else
             {
-                strHTML.Append(General.ReportHead( deptName + " BOOKS LIST"));
+                strHTML.Append(General.ReportHead(HttpUtility.HtmlEncode(deptName) + " BOOKS LIST"));
             }
             strHTML.Append("<table width='100%' cellspacing='0' cellpadding='2' id='tblReport'>");
             strHTML.Append("<tr align='left' class='reportHeading2WithBackground'>");
@@ -131,10 +131,10 @@ public partial class Library_rptbookslist : System.Web.UI.Page
             {
                 strHTML.Append("<tr align='left'>");
                 strHTML.Append("<td class='cellBorder'>" + i + "</td>");
-                strHTML.Append("<td class='cellBorder'>" + dr["AccNo"].ToString() + "</td>");
-                strHTML.Append("<td class='cellBorder'>" + dr["Title"].ToString() + "</td>");
-                strHTML.Append("<td class='cellBorder'>" + dr["Authors"].ToString() + "&nbsp;</td>");
-                strHTML.Append("<td class='cellBorder'>" + dr["Publisher"].ToString() + "&nbsp;</td>");
+                strHTML.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["AccNo"].ToString()) + "</td>");
+                strHTML.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["Title"].ToString()) + "</td>");
+                strHTML.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["Authors"].ToString()) + "&nbsp;</td>");
+                strHTML.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["Publisher"].ToString()) + "&nbsp;</td>");
                 strHTML.Append("</tr>");
                 i++;
             }
@@ -168,17 +168,17 @@ public partial class Library_rptbookslist : System.Web.UI.Page
         strHTML.Append("<td class='cellBorder'>Author(s)</td><td class='cellBorder'>Publisher</td></tr>");
         for (int i = 0; i < arrSubjectId.Length; i++)
         {
-            strHTML.Append("<tr><td align='left' class='reportHeading2WithBackground' colspan='5'>" + arrSubjectName[i] + "</td></tr>");
+            strHTML.Append("<tr><td align='left' class='reportHeading2WithBackground' colspan='5'>" + HttpUtility.HtmlEncode(arrSubjectName[i]) + "</td></tr>");
             DataRow[] drDept = dt.Select("SubjectId=" + arrSubjectId[i]);
             int sno = 1;
             foreach (DataRow dr in drDept)
             {
                 strHTML.Append("<tr align='left'>");
                 strHTML.Append("<td class='cellBorder'>" + sno + "</td>");
-                strHTML.Append("<td class='cellBorder'>" + dr["AccNo"].ToString() + "</td>");
-                strHTML.Append("<td class='cellBorder'>" + dr["Title"].ToString() + "</td>");
-                strHTML.Append("<td class='cellBorder'>" + dr["Authors"].ToString() + "&nbsp;</td>");
-                strHTML.Append("<td class='cellBorder'>" + dr["Publisher"].ToString() + "&nbsp;</td>");
+                strHTML.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["AccNo"].ToString()) + "</td>");
+                strHTML.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["Title"].ToString()) + "</td>");
+                strHTML.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["Authors"].ToString()) + "&nbsp;</td>");
+                strHTML.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["Publisher"].ToString()) + "&nbsp;</td>");
                 strHTML.Append("</tr>");
                 sno++;
             }

@@ -67,9 +67,9 @@ public partial class Library_studentsbooks : System.Web.UI.Page
                     {
                         sb.Append("<tr>");
                         sb.Append("<td align='center'>" + serialNo + "</td>");
-                        sb.Append("<td align='center'>" + drIssue["accno"].ToString() + "</td>");
-                        sb.Append("<td align='left'>" + drIssue["title"].ToString().Replace('~', '-') + "</td>");
-                        sb.Append("<td align='left'>" + drIssue["authorname"].ToString() + "</td>");
+                        sb.Append("<td align='center'>" + HttpUtility.HtmlEncode(drIssue["accno"].ToString()) + "</td>");
+                        sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(drIssue["title"].ToString().Replace('~', '-')) + "</td>");
+                        sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(drIssue["authorname"].ToString()) + "</td>");
                         sb.Append("<td align='center'>" + drIssue["issuedate"].ToString() + "</td>");
                         sb.Append("<td align='center'>" + drIssue["duedate"].ToString() + "</td>");
                         sb.Append("<td align='right'>" + drIssue["finedays"].ToString() + "</td>");

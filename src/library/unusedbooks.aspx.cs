@@ -90,12 +90,12 @@ public partial class Library_unusedbooks : System.Web.UI.Page
                             DataRow dr = dt.Rows[idx];
                             idx++;
                             strHTML.Append("<tr align='left'><td class='cellBorder'>" + idx + "</td>");
-                            strHTML.Append("<td style='text-transform:capitalize' class='cellBorder'>" + dr["Title"].ToString() + "&nbsp;</td>");
-                            strHTML.Append("<td class='cellBorder'>" + dr["CallNo"].ToString() + "&nbsp;</td>");
-                            strHTML.Append("<td class='cellBorder'>" + dr["AuthorName"].ToString() + "&nbsp;</td>"); 
-                            strHTML.Append("<td class='cellBorder'>" + dr["PublisherName"].ToString() + "&nbsp;</td>");
+                            strHTML.Append("<td style='text-transform:capitalize' class='cellBorder'>" + HttpUtility.HtmlEncode(dr["Title"].ToString()) + "&nbsp;</td>");
+                            strHTML.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["CallNo"].ToString()) + "&nbsp;</td>");
+                            strHTML.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["AuthorName"].ToString()) + "&nbsp;</td>"); 
+                            strHTML.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["PublisherName"].ToString()) + "&nbsp;</td>");
                             strHTML.Append("<td class='cellBorder'>" + dr["TotalBooks"].ToString() + "</td>");
-                            strHTML.Append("<td class='cellBorder'>" + dr["AccNos"].ToString() + "</td></tr>");
+                            strHTML.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["AccNos"].ToString()) + "</td></tr>");
                         }
                     }
                     strHTML.Append("</table></div>");
@@ -144,7 +144,7 @@ public partial class Library_unusedbooks : System.Web.UI.Page
         {
             strHTML.Append("<center><div id='tblReport' style='background-color:White'>");
             strHTML.Append("<table width='95%'  class='reportTable'>");
-            strHTML.Append("</tr><td>" + General.ReportHead(strTopTitle));
+            strHTML.Append("<tr><td>" + General.ReportHead(HttpUtility.HtmlEncode(strTopTitle)) + "</td></tr>");
             strHTML.Append("<tr><td><table width='100%' cellspacing='0'>");
             int totNoCopies = 0;
             strHTML.Append("<tr class='reportHeading2WithBackground' align='left'>");
@@ -160,22 +160,22 @@ public partial class Library_unusedbooks : System.Web.UI.Page
                 if (drRow.Length > 0)
                 {
                     strHTML.Append("<tr>");
-                    strHTML.Append("<td align='left' colspan='5' class='cellBorder'><b>" + arrdeptName[i] + "</b></td>");
+                    strHTML.Append("<td align='left' colspan='5' class='cellBorder'><b>" + HttpUtility.HtmlEncode(arrdeptName[i]) + "</b></td>");
                     strHTML.Append("</tr>");
                     int totPerDept = 0;
                     foreach (DataRow dr in drRow)
                     {
                         strHTML.Append("<tr align='left'>");
                         strHTML.Append("<td class='cellBorder'>" + dr["SlNo"].ToString() + "</td>");
-                        strHTML.Append("<td class='cellBorder'>" + dr["BookTitle"].ToString() + "</td>");
-                        strHTML.Append("<td class='cellBorder'>" + dr["Author"].ToString() + "</td>");
-                        strHTML.Append("<td class='cellBorder'>" + dr["Publisher"].ToString() + "</td>");
+                        strHTML.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["BookTitle"].ToString()) + "</td>");
+                        strHTML.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["Author"].ToString()) + "</td>");
+                        strHTML.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["Publisher"].ToString()) + "</td>");
                         strHTML.Append("<td class='cellBorder' align='right'>" + dr["NoOfCopies"].ToString() + "</td>");
                         strHTML.Append("</tr>");
                         totPerDept = totPerDept + Convert.ToInt16(dr["NoOfCopies"]);
                     }
                     strHTML.Append("<tr>");
-                    strHTML.Append("<td align='right' colspan='4' class='cellBorder'><b>" + arrdeptName[i] + " Totals</b></td>");
+                    strHTML.Append("<td align='right' colspan='4' class='cellBorder'><b>" + HttpUtility.HtmlEncode(arrdeptName[i]) + " Totals</b></td>");
                     strHTML.Append("<td align='right' class='cellBorder'><b>" + totPerDept + "</b></td>");
                     strHTML.Append("</tr>");
                     totNoCopies = totNoCopies + totPerDept;

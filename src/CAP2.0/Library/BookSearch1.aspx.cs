@@ -11,7 +11,7 @@ using CapExceptionHandling;
 using System.Web.Services;
 public partial class Library_BookSearch1 : System.Web.UI.Page
 {
-    static string user;
+    string user;
 
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -21,7 +21,7 @@ public partial class Library_BookSearch1 : System.Web.UI.Page
 
         if (user.Length < 1)
         {
-            Response.Redirect("../Signin.aspx", false);
+            Response.Redirect("../Signin.aspx", true);
         }
         else
         {
@@ -307,6 +307,7 @@ public partial class Library_BookSearch1 : System.Web.UI.Page
                     {
                         gvBooks.DataSource = ds;
                         gvBooks.DataBind();
+                        gvBooks.Visible = true;
                         lblMsg.Visible = false;
                         divResults.Style.Value = "";
                     }
@@ -331,13 +332,8 @@ public partial class Library_BookSearch1 : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            if (ex.InnerException != null)
-            {
-                ScriptManager.RegisterStartupScript(Page, GetType(), "ScriptMsg",
-                "<script language='javascript'>window.alert('" + ex.InnerException.Message.ToString() + "');</script>", false);
-            }
-
-
+            ScriptManager.RegisterStartupScript(Page, GetType(), "ScriptMsg",
+            "<script language='javascript'>window.alert('" + HttpUtility.JavaScriptStringEncode((ex.InnerException ?? ex).Message) + "');</script>", false);
         }
         finally
         {
@@ -445,7 +441,7 @@ public partial class Library_BookSearch1 : System.Web.UI.Page
                 break;
             case "I":
                 //I - ISBN Code 
-                codition = "";
+                codition = "ISBN";
 
                 break;
             case "A":
@@ -480,9 +476,9 @@ public partial class Library_BookSearch1 : System.Web.UI.Page
             {
                 DataSet ds = new Title().GetTitleDetailsByTitleId(convertor.ToInt(catSet.Tables[0].Rows[i]["TitleID"]));
                 string title = ds.Tables[0].Rows[0]["Title"].ToString();
-                html += "<tr><td>" + catSet.Tables[0].Rows[i]["Code"].ToString() + "</td><td>" + title + "</td>";
-                html += "<td>" + catSet.Tables[0].Rows[i]["ISBN"].ToString() + "</td>";
-                html += "<td>" + catSet.Tables[0].Rows[i]["Author"].ToString() + "</td></tr>";
+                html += "<tr><td>" + HttpUtility.HtmlEncode(catSet.Tables[0].Rows[i]["Code"].ToString()) + "</td><td>" + HttpUtility.HtmlEncode(title) + "</td>";
+                html += "<td>" + HttpUtility.HtmlEncode(catSet.Tables[0].Rows[i]["ISBN"].ToString()) + "</td>";
+                html += "<td>" + HttpUtility.HtmlEncode(catSet.Tables[0].Rows[i]["Author"].ToString()) + "</td></tr>";
                 ScriptManager.RegisterStartupScript(Page, GetType(), "ScriptMsg", "<script language='javascript'>ViewResult();</script>", false);
 
             }
