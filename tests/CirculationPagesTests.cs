@@ -119,6 +119,9 @@ namespace Library.Tests
                 const string shown = ">Financial Accounting &lt;Revised&gt;";
                 Assert.Contains(shown, Call("StudentDues.aspx", "StudentDues", "getStdDues"));
                 Assert.Contains(shown, Call("issuetostaff.aspx", "issuetostaff", "GetEmployee", "T102"));
+                Assert.Contains(shown, Call("crosscheck.aspx", "Library_crosscheck", "ShowIssueDetails", "FA10"));
+                Assert.Contains(shown, Call("bookreturn.aspx", "Library_bookreturn", "ShowIssueDetails", "FA04", true));
+                Assert.Contains(shown, Call("LibCirculation.aspx", "Library_LibCirculation", "ShowIssueDetails", "FA05", true));
                 browser.SignIn("10521A0401", "stud123");
                 Assert.Contains(shown, Call("studentsbooks.aspx", "Library_studentsbooks", "ShowStudentBookIssues"));
             }

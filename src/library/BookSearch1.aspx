@@ -13,7 +13,7 @@
         function onReserveClick(personId, strCode)
         {
             // the copy searched, as the result's View link names it (the search box may have changed since)
-            var accNo = /AccNo=([^"]*)"/.exec($('#hrview').attr('onclick'))[1];
+            var accNo = decodeURIComponent(/AccNo=([^"]*)"/.exec($('#hrview').attr('onclick'))[1].replace(/\+/g, ' '));
             var res = Library_BookSearch1.ReserveBook(personId, strCode, accNo);
             if (res.error == null && res.value == "")
                 alert('Reserved Successfully');

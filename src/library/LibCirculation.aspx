@@ -136,10 +136,11 @@
         if (issueList.length > 0) {
             html += "<table id='tblIssueList' class='popupTable' width='100%' cellspacing='0'><tr class='gvHeaderStyle'><td>Acc No</td>" +
                 "<td>Title</td><td>Author</td><td>Publisher</td><td>Call No</td><td>Due Date</td></tr>";
+            var text = function (s) { return $('<div/>').text(s).html(); };   // stored text shown as it is
             $.each(issueList, function (n, b) {
                 if (general) b.dueDate = $('#txtDueDate').attr('name');
-                html += '<tr><td>' + b.accNo + '</td><td>' + b.title + '</td><td>' + b.author + '</td><td>' + b.publisher + '</td><td>' +
-                    b.callNo + '</td><td>' + b.dueDate + '</td></tr>';
+                html += '<tr><td>' + text(b.accNo) + '</td><td>' + text(b.title) + '</td><td>' + text(b.author) + '</td><td>' + text(b.publisher) + '</td><td>' +
+                    text(b.callNo) + '</td><td>' + b.dueDate + '</td></tr>';
             });
             html += "</table><input type='button' class='buttonStyle' value='Issue' onclick='_onIssueClick()'/>";
         }

@@ -138,8 +138,8 @@ public partial class Library_LibCirculation : System.Web.UI.Page
                         int days = tSpan.Days;
                         sbStudent.Append("<tr align='left'>");
                         sbStudent.Append("<td>" + row["AccNo"].ToString() + "</td>");
-                        sbStudent.Append("<td>" + row["Title"].ToString().Replace('~','-') + "</td>");
-                        sbStudent.Append("<td>" + row["AuthorNames"].ToString().Replace('~', '-') + "</td>");
+                        sbStudent.Append("<td>" + HttpUtility.HtmlEncode(row["Title"].ToString().Replace('~','-')) + "</td>");
+                        sbStudent.Append("<td>" + HttpUtility.HtmlEncode(row["AuthorNames"].ToString().Replace('~', '-')) + "</td>");
                         sbStudent.Append("<td>" + row["IssueDate"].ToString() + "</td>");
                         sbStudent.Append("<td>" + row["DueDate"].ToString() + "</td>");
                         sbStudent.Append("<td style='display:none'>" + days + "</td>");
@@ -572,9 +572,9 @@ public partial class Library_LibCirculation : System.Web.UI.Page
                 int count = ds.Tables[1].Rows.Count;
                 sbStaff.Append("<table width='95%' cellpadding='2' cellspacing='0' class='popupTable'>");
                 sbStaff.Append("<tr><td style='width:80%'><table width='100%' cellspacing='0' cellpadding='2' id='tblStaff'>");
-                sbStaff.Append("<tr align='left'><td align='right' style='width:20%'><b>Name :</b></td><td style='width:35%'>" + row["EmployeeName"].ToString() + "</td>");
-                sbStaff.Append("<td align='right' style='width:20%'><b>Designation :</b></td><td style='width:25%'>" + row["Designation"].ToString() + "</td></tr>");
-                sbStaff.Append("<tr align='left'><td align='right'><b>Department :</b></td><td>" + row["Department"].ToString() + "</td>");
+                sbStaff.Append("<tr align='left'><td align='right' style='width:20%'><b>Name :</b></td><td style='width:35%'>" + HttpUtility.HtmlEncode(row["EmployeeName"].ToString()) + "</td>");
+                sbStaff.Append("<td align='right' style='width:20%'><b>Designation :</b></td><td style='width:25%'>" + HttpUtility.HtmlEncode(row["Designation"].ToString()) + "</td></tr>");
+                sbStaff.Append("<tr align='left'><td align='right'><b>Department :</b></td><td>" + HttpUtility.HtmlEncode(row["Department"].ToString()) + "</td>");
                 sbStaff.Append("<td align='right'><b>Books Limit :</b></td><td align='left'>" + limit + "</td>");
                 sbStaff.Append("</tr>");
                 sbStaff.Append("<tr><td colspan='4'><input type='hidden' id='hdnId' value='" + row["EmployeeId"].ToString() + "'/></td></tr>");
@@ -651,10 +651,10 @@ public partial class Library_LibCirculation : System.Web.UI.Page
                     "<span id='spnType'>true</span></td>");
                 sb.Append("</tr>");
                 sb.Append("<tr><td align='right'>Roll.No</td><td>:</td><td align='left'><span id='spnCode'>" + row1["RollNo"].ToString() + "</span></td></tr>");
-                sb.Append("<tr><td align='right'>Name</td><td>:</td><td align='left'>" + row1["StudentName"].ToString() + "</td></tr>");
+                sb.Append("<tr><td align='right'>Name</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(row1["StudentName"].ToString()) + "</td></tr>");
                 if (row1["Branch"] != System.DBNull.Value)
-                    sb.Append("<tr><td align='right'>Branch</td><td>:</td><td align='left'>" + row1["Branch"].ToString() + "</td></tr>");
-                sb.Append("<tr><td align='right'>Semester</td><td>:</td><td align='left'>" + row1["SemesterName"].ToString() + "</td></tr>");
+                    sb.Append("<tr><td align='right'>Branch</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(row1["Branch"].ToString()) + "</td></tr>");
+                sb.Append("<tr><td align='right'>Semester</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(row1["SemesterName"].ToString()) + "</td></tr>");
             }
             else
             {
@@ -665,8 +665,8 @@ public partial class Library_LibCirculation : System.Web.UI.Page
                     "<span id='spnType'>false</span></td>");
                 sb.Append("</tr>");
                 sb.Append("<tr><td align='right'>Emp.Code</td><td>:</td><td align='left'><span id='spnCode'>" + row1["EmployeeCode"].ToString() + "</span></td></tr>");
-                sb.Append("<tr><td align='right'>Name</td><td>:</td><td align='left'>" + row1["EmployeeName"].ToString() + "</td></tr>");
-                sb.Append("<tr><td align='right'>Department</td><td>:</td><td align='left'>" + row1["DepartmentName"].ToString() + "</td></tr>");
+                sb.Append("<tr><td align='right'>Name</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(row1["EmployeeName"].ToString()) + "</td></tr>");
+                sb.Append("<tr><td align='right'>Department</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(row1["DepartmentName"].ToString()) + "</td></tr>");
             }
             sb.Append("</table><br/>");
 
@@ -677,10 +677,10 @@ public partial class Library_LibCirculation : System.Web.UI.Page
             sb.Append("<td align='left' ><span id='spnIssueId'>" + row["IssueId"].ToString() + "</span></td>");
             sb.Append("</tr>");
             sb.Append("<tr><td align='right'>Acc.No</td><td>:</td><td align='left'>" + AccNo + "</td></tr>");
-            sb.Append("<tr><td align='right'>Title</td><td>:</td><td align='left'>" + row["Title"].ToString() + "</td></tr>");
-            sb.Append("<tr><td align='right'>Call.No</td><td>:</td><td align='left'>" + row["CallNo"].ToString() + "</td></tr>");
-            sb.Append("<tr><td align='right'>Author</td><td>:</td><td align='left'>" + row["AuthorNames"].ToString() + "</td></tr>");
-            sb.Append("<tr><td align='right'>Publisher</td><td>:</td><td align='left'>" + row["Publisher"].ToString() + "</td></tr>");
+            sb.Append("<tr><td align='right'>Title</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(row["Title"].ToString()) + "</td></tr>");
+            sb.Append("<tr><td align='right'>Call.No</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(row["CallNo"].ToString()) + "</td></tr>");
+            sb.Append("<tr><td align='right'>Author</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(row["AuthorNames"].ToString()) + "</td></tr>");
+            sb.Append("<tr><td align='right'>Publisher</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(row["Publisher"].ToString()) + "</td></tr>");
             sb.Append("<tr><td align='right'>Issue.Date</td><td>:</td><td align='left'><span id='spnIssueDate'>" + row["IssueDate"].ToString() + "</span></td></tr>");
             sb.Append("<tr><td align='right'>Due.Date</td><td>:</td><td align='left'><span id='spnDueDate'>" + row["DueDate"].ToString() + "</span></td></tr>");
             sb.Append("<tr><td align='right'>Return.Date</td><td>:</td><td align='left'>");
@@ -733,9 +733,9 @@ public partial class Library_LibCirculation : System.Web.UI.Page
                     int days = tSpan.Days;
                     sb.Append("<tr>");
                     sb.Append("<td align='left'>" + row3["AccNo"].ToString() + "</td>");
-                    sb.Append("<td align='left'>" + row3["Title"].ToString() + "</td>");
-                    sb.Append("<td align='left'>" + row3["AuthorNames"].ToString() + "</td>");
-                    sb.Append("<td align='left'>" + row3["Publisher"].ToString() + "</td>");
+                    sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(row3["Title"].ToString()) + "</td>");
+                    sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(row3["AuthorNames"].ToString()) + "</td>");
+                    sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(row3["Publisher"].ToString()) + "</td>");
                     sb.Append("<td align='left'>" + row3["IssueDate"].ToString() + "</td>");
                     sb.Append("<td align='left'>" + row3["DueDate"].ToString() + "</td>");
                     sb.Append("<td style='display:none'>" + days + "</td>");
@@ -827,8 +827,8 @@ public partial class Library_LibCirculation : System.Web.UI.Page
                         int fineDays = 0;
                         if (row["finedays"] != System.DBNull.Value)
                             fineDays = Convert.ToInt16(row["finedays"]);
-                        sb.Append("<td>" + row["Title"].ToString() + "</td>");
-                        sb.Append("<td>" + row["Author"].ToString() + "</td>");
+                        sb.Append("<td>" + HttpUtility.HtmlEncode(row["Title"].ToString()) + "</td>");
+                        sb.Append("<td>" + HttpUtility.HtmlEncode(row["Author"].ToString()) + "</td>");
                         sb.Append("<td>" + row["IssueDate"].ToString() + "</td>");
                         sb.Append("<td>" + row["DueDate"].ToString() + "</td>");
                         sb.Append("<td align='right'>");
@@ -847,7 +847,7 @@ public partial class Library_LibCirculation : System.Web.UI.Page
                             sb.Append("<td>&nbsp;</td><td>&nbsp;</td>");
                         }
                         sb.Append("<td title='" + typeId + "'>" + row["RollNo"].ToString() + "</td>");
-                        sb.Append("<td title='" + id + "'>" + row["StudentName"].ToString() + "</td>");
+                        sb.Append("<td title='" + id + "'>" + HttpUtility.HtmlEncode(row["StudentName"].ToString()) + "</td>");
                         totalFine = totalFine + fine;
                     }
                     sb.Append("</tr>");
@@ -970,10 +970,10 @@ public partial class Library_LibCirculation : System.Web.UI.Page
                     "<span id='spnType'>true</span></td>");
                 sb.Append("</tr>");
                 sb.Append("<tr><td align='right'>Roll.No</td><td>:</td><td align='left'>" + row1["RollNo"].ToString() + "</td></tr>");
-                sb.Append("<tr><td align='right'>Name</td><td>:</td><td align='left'>" + row1["StudentName"].ToString() + "</td></tr>");
+                sb.Append("<tr><td align='right'>Name</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(row1["StudentName"].ToString()) + "</td></tr>");
                 if (row1["Branch"] != System.DBNull.Value)
-                    sb.Append("<tr><td align='right'>Branch</td><td>:</td><td align='left'>" + row1["Branch"].ToString() + "</td></tr>");
-                sb.Append("<tr><td align='right'>Semester</td><td>:</td><td align='left'>" + row1["SemesterName"].ToString() + "</td></tr>");
+                    sb.Append("<tr><td align='right'>Branch</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(row1["Branch"].ToString()) + "</td></tr>");
+                sb.Append("<tr><td align='right'>Semester</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(row1["SemesterName"].ToString()) + "</td></tr>");
             }
             else
             {
@@ -984,8 +984,8 @@ public partial class Library_LibCirculation : System.Web.UI.Page
                     "<span id='spnType'>false</span></td>");
                 sb.Append("</tr>");
                 sb.Append("<tr><td align='right'>Emp.Code</td><td>:</td><td align='left'>" + row1["EmployeeCode"].ToString() + "</td></tr>");
-                sb.Append("<tr><td align='right'>Name</td><td>:</td><td align='left'>" + row1["EmployeeName"].ToString() + "</td></tr>");
-                sb.Append("<tr><td align='right'>Department</td><td>:</td><td align='left'>" + row1["DepartmentName"].ToString() + "</td></tr>");
+                sb.Append("<tr><td align='right'>Name</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(row1["EmployeeName"].ToString()) + "</td></tr>");
+                sb.Append("<tr><td align='right'>Department</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(row1["DepartmentName"].ToString()) + "</td></tr>");
             }
             sb.Append("</table><br/>");
 
@@ -995,10 +995,10 @@ public partial class Library_LibCirculation : System.Web.UI.Page
             sb.Append("<td style='width:20%' align='right'>issueId</td><td style='width:1%'>:</td>");
             sb.Append("<td align='left' ><span id='spnIssueId'>" + row["IssueId"].ToString() + "</span></td>");
             sb.Append("</tr>");
-            sb.Append("<tr><td align='right'>Title</td><td>:</td><td align='left'>" + row["Title"].ToString() + "</td></tr>");
-            sb.Append("<tr><td align='right'>Call.No</td><td>:</td><td align='left'>" + row["CallNo"].ToString() + "</td></tr>");
-            sb.Append("<tr><td align='right'>Author</td><td>:</td><td align='left'>" + row["AuthorNames"].ToString() + "</td></tr>");
-            sb.Append("<tr><td align='right'>Publisher</td><td>:</td><td align='left'>" + row["Publisher"].ToString() + "</td></tr>");
+            sb.Append("<tr><td align='right'>Title</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(row["Title"].ToString()) + "</td></tr>");
+            sb.Append("<tr><td align='right'>Call.No</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(row["CallNo"].ToString()) + "</td></tr>");
+            sb.Append("<tr><td align='right'>Author</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(row["AuthorNames"].ToString()) + "</td></tr>");
+            sb.Append("<tr><td align='right'>Publisher</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(row["Publisher"].ToString()) + "</td></tr>");
             sb.Append("<tr><td align='right'>Issue.Date</td><td>:</td><td align='left'><span id='spnIssueDate'>" + row["IssueDate"].ToString() + "</span></td></tr>");
             sb.Append("<tr><td align='right'>Due.Date</td><td>:</td><td align='left'><span id='spnDueDate'>" + row["DueDate"].ToString() + "</span></td></tr>");
             if (row["FineAmount"].ToString() != "0")
@@ -1094,8 +1094,8 @@ public partial class Library_LibCirculation : System.Web.UI.Page
                             typeId = 'E';
                             id = Convert.ToInt32(row["EmployeeId"]);
                         }
-                        sb.Append("<td>" + row["Title"].ToString() + "</td>");
-                        sb.Append("<td>" + row["Author"].ToString() + "</td>");
+                        sb.Append("<td>" + HttpUtility.HtmlEncode(row["Title"].ToString()) + "</td>");
+                        sb.Append("<td>" + HttpUtility.HtmlEncode(row["Author"].ToString()) + "</td>");
                         sb.Append("<td>" + row["IssueDate"].ToString() + "</td>");
                         sb.Append("<td>" + row["DueDate"].ToString() + "</td>");
                         sb.Append("<td align='right'>" + row["FineDays"].ToString() + "</td>");
@@ -1112,7 +1112,7 @@ public partial class Library_LibCirculation : System.Web.UI.Page
                             sb.Append("<td>&nbsp;</td><td>&nbsp;</td>");
                         }
                         sb.Append("<td title='" + typeId + "'>" + row["RollNo"].ToString() + "</td>");
-                        sb.Append("<td title='" + id + "'>" + row["StudentName"].ToString() + "</td>");
+                        sb.Append("<td title='" + id + "'>" + HttpUtility.HtmlEncode(row["StudentName"].ToString()) + "</td>");
                         totalFine = totalFine + fine;
                     }
                     sb.Append("</tr>");
@@ -1241,8 +1241,8 @@ public partial class Library_LibCirculation : System.Web.UI.Page
                             typeId = 'E';
                             id = Convert.ToInt32(row["EmployeeId"]);
                         }
-                        sb.Append("<td>" + row["Title"].ToString() + "</td>");
-                        sb.Append("<td>" + row["Author"].ToString() + "</td>");
+                        sb.Append("<td>" + HttpUtility.HtmlEncode(row["Title"].ToString()) + "</td>");
+                        sb.Append("<td>" + HttpUtility.HtmlEncode(row["Author"].ToString()) + "</td>");
                         sb.Append("<td>" + row["IssueDate"].ToString() + "</td>");
                         sb.Append("<td>" + row["DueDate"].ToString() + "</td>");
                         sb.Append("<td align='right'>" + row["FineDays"].ToString() + "</td>");
@@ -1259,7 +1259,7 @@ public partial class Library_LibCirculation : System.Web.UI.Page
                             sb.Append("<td>&nbsp;</td><td>&nbsp;</td>");
                         }
                         sb.Append("<td title='" + typeId + "' style='display:none'>" + row["RollNo"].ToString() + "</td>");
-                        sb.Append("<td title='" + id + "' style='display:none'>" + row["StudentName"].ToString() + "</td>");
+                        sb.Append("<td title='" + id + "' style='display:none'>" + HttpUtility.HtmlEncode(row["StudentName"].ToString()) + "</td>");
                         totalFine = totalFine + fine;
                     }
                     sb.Append("</tr>");

@@ -59,12 +59,12 @@ public partial class Library_bookreturn : System.Web.UI.Page
                 sb.Append("<td align='left'><span id='spnId'>" + drIssue["StudentId"].ToString() + "</span><span id='spnType'>true</span></td>");
                 sb.Append("</tr>");
                 sb.Append("<tr><td align='right'>Roll.No</td><td>:</td><td align='left'><span id='spnCode'>" + drBook["RollNo"].ToString() + "</span></td></tr>");
-                sb.Append("<tr><td align='right'>Name</td><td>:</td><td align='left'>" + drBook["StudentName"].ToString() + "</td></tr>");
+                sb.Append("<tr><td align='right'>Name</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(drBook["StudentName"].ToString()) + "</td></tr>");
                 if (drBook["Branch"] != DBNull.Value)
                 {
-                    sb.Append("<tr><td align='right'>Branch</td><td>:</td><td align='left'>" + drBook["Branch"].ToString() + "</td></tr>");
+                    sb.Append("<tr><td align='right'>Branch</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(drBook["Branch"].ToString()) + "</td></tr>");
                 }
-                sb.Append("<tr><td align='right'>Semester</td><td>:</td><td align='left'>" + drBook["SemesterName"].ToString() + "</td></tr>");
+                sb.Append("<tr><td align='right'>Semester</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(drBook["SemesterName"].ToString()) + "</td></tr>");
 
             }
             else
@@ -75,8 +75,8 @@ public partial class Library_bookreturn : System.Web.UI.Page
                 sb.Append("<td align='left'><span id='spnId'>" + drIssue["EmployeeId"].ToString() + "</span><span id='spnType'>false</span></td>");
                 sb.Append("</tr>");
                 sb.Append("<tr><td align='right'>Emp.Code</td><td>:</td><td align='left'><span id='spnCode'>" + drBook["EmployeeCode"].ToString() + "</span></td></tr>");
-                sb.Append("<tr><td align='right'>Name</td><td>:</td><td align='left'>" + drBook["EmployeeName"].ToString() + "</td></tr>");
-                sb.Append("<tr><td align='right'>Department</td><td>:</td><td align='left'>" + drBook["DepartmentName"].ToString() + "</td></tr>");
+                sb.Append("<tr><td align='right'>Name</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(drBook["EmployeeName"].ToString()) + "</td></tr>");
+                sb.Append("<tr><td align='right'>Department</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(drBook["DepartmentName"].ToString()) + "</td></tr>");
 
             }
 
@@ -89,10 +89,10 @@ public partial class Library_bookreturn : System.Web.UI.Page
             sb.Append("<td align='left' ><span id='spnIssueId'>" + drIssue["IssueId"].ToString() + "</span></td>");
             sb.Append("</tr>");
             sb.Append("<tr><td align='right'>Acc.No</td><td>:</td><td align='left'>" + AccNo + "</td></tr>");
-            sb.Append("<tr><td align='right'>Title</td><td>:</td><td align='left'>" + drIssue["Title"].ToString() + "</td></tr>");
-            sb.Append("<tr><td align='right'>Call.No</td><td>:</td><td align='left'>" + drIssue["CallNo"].ToString() + "</td></tr>");
-            sb.Append("<tr><td align='right'>Author</td><td>:</td><td align='left'>" + drIssue["AuthorNames"].ToString() + "</td></tr>");
-            sb.Append("<tr><td align='right'>Publisher</td><td>:</td><td align='left'>" + drIssue["Publisher"].ToString() + "</td></tr>");
+            sb.Append("<tr><td align='right'>Title</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(drIssue["Title"].ToString()) + "</td></tr>");
+            sb.Append("<tr><td align='right'>Call.No</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(drIssue["CallNo"].ToString()) + "</td></tr>");
+            sb.Append("<tr><td align='right'>Author</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(drIssue["AuthorNames"].ToString()) + "</td></tr>");
+            sb.Append("<tr><td align='right'>Publisher</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(drIssue["Publisher"].ToString()) + "</td></tr>");
             sb.Append("<tr><td align='right'>Issue.Date</td><td>:</td><td align='left'><span id='spnIssueDate'>" + drIssue["IssueDate"].ToString() + "</span></td></tr>");
             sb.Append("<tr><td align='right'>Due.Date</td><td>:</td><td align='left'><span id='spnDueDate'>" + drIssue["DueDate"].ToString() + "</span></td></tr>");
             sb.Append("<tr><td align='right'>Return.Date</td><td>:</td><td align='left'>");
@@ -149,9 +149,9 @@ public partial class Library_bookreturn : System.Web.UI.Page
                     int fineDays = ts.Days;
                     sb.Append("<tr>");
                     sb.Append("<td align='left'>" + dr["AccNo"].ToString() + "</td>");
-                    sb.Append("<td align='left'>" + dr["Title"].ToString() + "</td>");
-                    sb.Append("<td align='left'>" + dr["AuthorNames"].ToString() + "</td>");
-                    sb.Append("<td align='left'>" + dr["Publisher"].ToString() + "</td>");
+                    sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(dr["Title"].ToString()) + "</td>");
+                    sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(dr["AuthorNames"].ToString()) + "</td>");
+                    sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(dr["Publisher"].ToString()) + "</td>");
                     sb.Append("<td align='left'>" + dr["IssueDate"].ToString() + "</td>");
                     sb.Append("<td align='left'>" + dr["DueDate"].ToString() + "</td>");
                     sb.Append("<td style='display:none'>" + fineDays + "</td>");

@@ -42,22 +42,22 @@ public partial class Library_crosscheck : System.Web.UI.Page
                     sb.Append("<tr>");
                     sb.Append("<td align='left'>Title</td>");
                     sb.Append("<td>:</td>");
-                    sb.Append("<td align='left'>" + drInfo["Title"].ToString() + "</td>");
+                    sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(drInfo["Title"].ToString()) + "</td>");
                     sb.Append("</tr>");
                     sb.Append("<tr>");
                     sb.Append("<td align='left'>Author</td>");
                     sb.Append("<td>:</td>");
-                    sb.Append("<td align='left'>" + drInfo["authors"].ToString().Trim().TrimStart(';') + "</td>");
+                    sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(drInfo["authors"].ToString().Trim().TrimStart(';')) + "</td>");
                     sb.Append("</tr>");
                     sb.Append("<tr>");
                     sb.Append("<td align='left'>Publisher</td>");
                     sb.Append("<td>:</td>");
-                    sb.Append("<td align='left'>" + drInfo["Publisher"].ToString() + "</td>");
+                    sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(drInfo["Publisher"].ToString()) + "</td>");
                     sb.Append("</tr>");
                     sb.Append("<tr>");
                     sb.Append("<td align='left'>Book status</td>");
                     sb.Append("<td>:</td>");
-                    sb.Append("<td align='left'>" + (drInfo["bookstatus"].ToString()=="D"?"Issued to department "+drInfo["departmentname"].ToString():drInfo["bookstatus"].ToString()) + "</td>");
+                    sb.Append("<td align='left'>" + (drInfo["bookstatus"].ToString()=="D"?"Issued to department "+HttpUtility.HtmlEncode(drInfo["departmentname"].ToString()):drInfo["bookstatus"].ToString()) + "</td>");
                     sb.Append("</tr>");
                     sb.Append("</table>");
 
@@ -109,10 +109,10 @@ public partial class Library_crosscheck : System.Web.UI.Page
                         sb.Append("</td>");
 
                         sb.Append("</tr>");
-                        sb.Append("<tr><td align='right'>Name</td><td>:</td><td align='left'>" + drStudent["StudentName"].ToString() + "</td></tr>");
+                        sb.Append("<tr><td align='right'>Name</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(drStudent["StudentName"].ToString()) + "</td></tr>");
                         if(drStudent["Branch"] != DBNull.Value)
-                            sb.Append("<tr><td align='right'>Branch</td><td>:</td><td align='left'>" + drStudent["Branch"].ToString() + "</td></tr>");
-                        sb.Append("<tr><td align='right'>Semester</td><td>:</td><td align='left'>" + drStudent["SemesterName"].ToString() + "</td></tr>");
+                            sb.Append("<tr><td align='right'>Branch</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(drStudent["Branch"].ToString()) + "</td></tr>");
+                        sb.Append("<tr><td align='right'>Semester</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(drStudent["SemesterName"].ToString()) + "</td></tr>");
                     }
                     else
                     {
@@ -122,8 +122,8 @@ public partial class Library_crosscheck : System.Web.UI.Page
                         sb.Append("<td align='left'><span id='spnId'>" + drStudIssue["EmployeeId"].ToString() + "</span><span id='spnType'>false</span></td>");
                         sb.Append("</tr>");
                         sb.Append("<tr><td align='right'>Emp.Code</td><td>:</td><td align='left'>" + drStudent["EmployeeCode"].ToString() + "</td></tr>");
-                        sb.Append("<tr><td align='right'>Name</td><td>:</td><td align='left'>" + drStudent["EmployeeName"].ToString() + "</td></tr>");
-                        sb.Append("<tr><td align='right'>Department</td><td>:</td><td align='left'>" + drStudent["DepartmentName"].ToString() + "</td></tr>");
+                        sb.Append("<tr><td align='right'>Name</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(drStudent["EmployeeName"].ToString()) + "</td></tr>");
+                        sb.Append("<tr><td align='right'>Department</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(drStudent["DepartmentName"].ToString()) + "</td></tr>");
                     }
                     sb.Append("</table><br/>");
 
@@ -135,9 +135,9 @@ public partial class Library_crosscheck : System.Web.UI.Page
 
                     sb.Append("<tr>");
                     sb.Append("<td align='left' style='color:Blue'><b>" + AccNo + "</b></td>");
-                    sb.Append("<td align='left'>" + drStudIssue["Title"].ToString() + "</td>");
-                    sb.Append("<td align='left'>" + drStudIssue["AuthorNames"].ToString() + "</td>");
-                    sb.Append("<td align='left'>" + drStudIssue["Publisher"].ToString() + "</td>");
+                    sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(drStudIssue["Title"].ToString()) + "</td>");
+                    sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(drStudIssue["AuthorNames"].ToString()) + "</td>");
+                    sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(drStudIssue["Publisher"].ToString()) + "</td>");
                     sb.Append("<td align='left'>" + drStudIssue["IssueDate"].ToString() + "</td>");
                     sb.Append("</tr>");
 
@@ -145,9 +145,9 @@ public partial class Library_crosscheck : System.Web.UI.Page
                     {
                         sb.Append("<tr>");
                         sb.Append("<td align='left'>" + drOtherIssue["AccNo"].ToString() + "</td>");
-                        sb.Append("<td align='left'>" + drOtherIssue["Title"].ToString() + "</td>");
-                        sb.Append("<td align='left'>" + drOtherIssue["AuthorNames"].ToString() + "</td>");
-                        sb.Append("<td align='left'>" + drOtherIssue["Publisher"].ToString() + "</td>");
+                        sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(drOtherIssue["Title"].ToString()) + "</td>");
+                        sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(drOtherIssue["AuthorNames"].ToString()) + "</td>");
+                        sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(drOtherIssue["Publisher"].ToString()) + "</td>");
                         sb.Append("<td align='left'>" + drOtherIssue["IssueDate"].ToString() + "</td>");
                         sb.Append("</tr>");
                     }

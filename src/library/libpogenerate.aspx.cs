@@ -45,7 +45,7 @@ public partial class Library_libpogenerate : System.Web.UI.Page
         DataTable dt = objEmp.ShowLibraryRequisitions();
         if (dt != null)
         {
-            if (dt.Rows.Count > 0)
+            if (dt.Select("GeneratePO = false").Length > 0)
             {
                 strHtml.Append("<table width='75%' class='popupTable' cellspacing='0' cellpadding='2' id='tblrequisitions'>");
                 strHtml.Append("<tr class='gvHeaderStyle'><td colspan='5'>REQUISITIONS</td></tr>");

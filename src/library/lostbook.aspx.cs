@@ -43,10 +43,10 @@ public partial class lostbook : System.Web.UI.Page
         {
             DataRow dr = ds.Tables[0].Rows[0];
             sb.Append("<table width='100%' cellpadding='2' cellspacing='2' id='tblStudent' class='innerTable'>");
-            sb.Append("<tr align='left'><td style='width:15%'><b>Name</b></td><td style='width:2%'><b>:</b></td><td>" + dr["StudentName"].ToString() + "</td></tr>");
-            sb.Append("<tr align='left'><td><b>Course</b><td style='width:2%'><b>:</b></td><td>" + dr["Course"].ToString() + "</td></tr>");
-            sb.Append("<tr align='left'><td><b>Branch</b><td style='width:2%'><b>:</b></td><td>" + dr["Branch"].ToString() + "</td></tr>");
-            sb.Append("<tr align='left'><td><b>Semester</b><td style='width:2%'><b>:</b></td><td>" + dr["Semester"].ToString() + "</td></tr>");
+            sb.Append("<tr align='left'><td style='width:15%'><b>Name</b></td><td style='width:2%'><b>:</b></td><td>" + HttpUtility.HtmlEncode(dr["StudentName"].ToString()) + "</td></tr>");
+            sb.Append("<tr align='left'><td><b>Course</b><td style='width:2%'><b>:</b></td><td>" + HttpUtility.HtmlEncode(dr["Course"].ToString()) + "</td></tr>");
+            sb.Append("<tr align='left'><td><b>Branch</b><td style='width:2%'><b>:</b></td><td>" + HttpUtility.HtmlEncode(dr["Branch"].ToString()) + "</td></tr>");
+            sb.Append("<tr align='left'><td><b>Semester</b><td style='width:2%'><b>:</b></td><td>" + HttpUtility.HtmlEncode(dr["Semester"].ToString()) + "</td></tr>");
             sb.Append("<tr><td style='display:none' colspan='3'><span id='spnCategory'>" + dr["Caste"].ToString() + "</span></td></tr>");
             sb.Append("<tr><td colspan='3'><span id='spnStudentId'>" + dr["StudentId"].ToString() + "</span></td></tr></table>");
 
@@ -100,13 +100,13 @@ public partial class lostbook : System.Web.UI.Page
         sb.Append("<table widtth='100%' cellpadding='2' cellspacing='2' id='tblReturn' class='innerTable'>");
         DataRow drV = dt.Rows[0];
 
-         sb.Append("<tr align='left'><td style='width:25%'><b>Call No</b><td style='width:2%'><b>:</b></td><td>" + drV["CallNo"].ToString() + "</td></tr>");
+         sb.Append("<tr align='left'><td style='width:25%'><b>Call No</b><td style='width:2%'><b>:</b></td><td>" + HttpUtility.HtmlEncode(drV["CallNo"].ToString()) + "</td></tr>");
         
-        sb.Append("<tr align='left'><td><b>Title</b></td><td><b>:</b></td><td>" + drV["Title"].ToString() + "</td></tr>");
+        sb.Append("<tr align='left'><td><b>Title</b></td><td><b>:</b></td><td>" + HttpUtility.HtmlEncode(drV["Title"].ToString()) + "</td></tr>");
 
-        sb.Append("<tr align='left'><td><b>Author</b></td><td><b>:</b></td><td>" + drV["Author"].ToString() + "</td></tr>");
+        sb.Append("<tr align='left'><td><b>Author</b></td><td><b>:</b></td><td>" + HttpUtility.HtmlEncode(drV["Author"].ToString()) + "</td></tr>");
         
-        sb.Append("<tr align='left'><td><b>Publisher</b></td><td><b>:</b></td><td>" + drV["Publisher"].ToString() + "</td></tr>");
+        sb.Append("<tr align='left'><td><b>Publisher</b></td><td><b>:</b></td><td>" + HttpUtility.HtmlEncode(drV["Publisher"].ToString()) + "</td></tr>");
         
         sb.Append("<tr align='left'><td><b>Issue Date</b></td><td><b>:</b></td><td>" + drV["IssueDate"].ToString() + "</td></tr>");
         
