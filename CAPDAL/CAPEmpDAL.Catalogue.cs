@@ -63,12 +63,12 @@ namespace NsCAPDAL
             string key = transType == 'P' ? "publisherid" : "titleid";
             // the DO block takes no parameters: it reads them from settings of the transaction
             return Db.Execute("SELECT set_config('cap.keepid', @k::text, true), set_config('cap.duplicateids', @ids, true);" +
-                "DO $$ DECLARE r record; BEGIN " +
+                "DO $$ DECLARE r record; keep int := current_setting('cap.keepid')::int; " +
+                "ids int[] := string_to_array(current_setting('cap.duplicateids'), ',')::int[]; BEGIN " +
                 "FOR r IN SELECT c.conrelid::regclass AS tab, a.attname AS col FROM pg_constraint c JOIN pg_attribute a " +
                 "ON a.attrelid = c.conrelid AND a.attnum = c.conkey[1] WHERE c.contype = 'f' AND c.confrelid = '" + table + "'::regclass LOOP " +
-                "EXECUTE format('UPDATE %s SET %I = $1 WHERE %I = ANY($2)', r.tab, r.col, r.col) USING current_setting('cap.keepid')::int, " +
-                "string_to_array(current_setting('cap.duplicateids'), ',')::int[]; END LOOP; END $$;" +
-                "DELETE FROM " + table + " WHERE " + key + " = ANY(string_to_array(@ids, ',')::int[])",
+                "EXECUTE format('UPDATE %s SET %I = $1 WHERE %I = ANY($2)', r.tab, r.col, r.col) USING keep, ids; END LOOP; " +
+                "DELETE FROM " + table + " WHERE " + key + " = ANY(ids); END $$",
                 Db.P("k", keepId), Db.P("ids", duplicateIds));
         }
 
