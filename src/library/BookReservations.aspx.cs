@@ -12,7 +12,7 @@ using System.Data.SqlClient;
 
 public class Library_BookReservations : System.Web.UI.Page
 {
-    private NsCAPDAL.CAPEmpDAL objAdmin;
+    private NsCAPDAL.CAPEmpDAL objEmp;
     protected GridView gvStudents;
     protected UpdatePanel udpReser;
     protected GridView gvEmployees;
@@ -27,8 +27,8 @@ public class Library_BookReservations : System.Web.UI.Page
     }
     private void FillBookReservations(string _from)
     {
-        objAdmin = new NsCAPDAL.CAPEmpDAL();
-        DataTable dt = objAdmin.GetBookReservations();
+        objEmp = new NsCAPDAL.CAPEmpDAL();
+        DataTable dt = objEmp.GetBookReservations();
         DataView dv = dt.DefaultView;
         if (_from != "Stu")
         {
@@ -51,7 +51,7 @@ public class Library_BookReservations : System.Web.UI.Page
 
         if (e.CommandName == "Upd" || e.CommandName == "Del")
         {
-            objAdmin = new NsCAPDAL.CAPEmpDAL();
+            objEmp = new NsCAPDAL.CAPEmpDAL();
             GridView gv = (GridView)sender;
             int index = Convert.ToInt32(e.CommandArgument);
             int resId = Convert.ToInt32(gv.DataKeys[index].Value);
@@ -59,7 +59,7 @@ public class Library_BookReservations : System.Web.UI.Page
             if (e.CommandName == "Upd")
             {
                 GridViewRow row = gv.Rows[index];
-                s= objAdmin.SaveBookReservation(resId, 0, "", 0, 0,
+                s= objEmp.SaveBookReservation(resId, 0, "", 0, 0,
                      ((TextBox)row.FindControl("txtRemarks")).Text, 'U');
                 if (s.Trim() == "")
                 {
@@ -73,7 +73,7 @@ public class Library_BookReservations : System.Web.UI.Page
             }
             else
             {
-                s= objAdmin.SaveBookReservation(resId, 0, "", 0, 0, "", 'D');
+                s= objEmp.SaveBookReservation(resId, 0, "", 0, 0, "", 'D');
                 if (s.Trim() == "")
                 {
                     ScriptManager.RegisterStartupScript(this, udpReser.GetType(), "Update", " alert('Deleted  Sucessfully');", true);

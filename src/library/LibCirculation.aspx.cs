@@ -365,7 +365,6 @@ public partial class Library_LibCirculation : System.Web.UI.Page
         string[] AccNos =null;
         if (strAccNo != "")
         {
-            DataTable dt= new DataTable();
             objEmp = new CAPEmpDAL();
             
             DataSet ds = objEmp.GetBooksForIssue(strAccNo,studentId );
@@ -392,7 +391,7 @@ public partial class Library_LibCirculation : System.Web.UI.Page
                     excludeSundays = Convert.ToBoolean(dtLendingPeriods.Rows[0]["excludesundays"]);
                 }
                 DateTime currDate = Convert.ToDateTime(issuedate);
-                CAPAdminDAL cpop = new CAPAdminDAL();
+                CAPAdminDAL objAdmin = new CAPAdminDAL();
                
                 foreach (DataRow row in dtBooks.Rows)
                 {
@@ -422,8 +421,8 @@ public partial class Library_LibCirculation : System.Web.UI.Page
                                         dueDate = currDate.AddDays(genPeriod);
                                     if (!excludeSundays)
                                     {
-                                        int sundays = cpop.GetNoOfHolidays(currDate.ToString("dd-MMM-yyyy"), dueDate.ToString("dd-MMM-yyyy"));
-                                        dueDate = dueDate.AddDays(sundays);
+                                        int holidays = objAdmin.GetNoOfHolidays(currDate.ToString("dd-MMM-yyyy"), dueDate.ToString("dd-MMM-yyyy"));
+                                        dueDate = dueDate.AddDays(holidays);
                                     }
                                 }
                                 else
@@ -1147,9 +1146,7 @@ public partial class Library_LibCirculation : System.Web.UI.Page
         if (Session["LevelId"] == null || Session["UserId"] == null)
             return "Session expires, please logout and login";
         objEmp = new CAPEmpDAL();
-        string msg = "";
-        msg = objEmp.BookRenewal(IssueId, Fine);
-        return msg;
+        return objEmp.BookRenewal(IssueId, Fine);
     }
     [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
     public string BulkBookRenewal(int[] arrIssueId, string[] arrFine,int[] arrStudentId,

@@ -24,8 +24,7 @@ public partial class StudentDues : System.Web.UI.Page
     public string getStdDues()
     {
         StringBuilder sb = new StringBuilder();
-        DataTable dt = new DataTable();
-        dt = empDal.DueList();
+        DataTable dt = empDal.DueList();
         sb.Append("<table cellpadding='2' id='tbl' cellspacing='2' width='60%'><tr class='gvHeaderStyle'><td>SNO</td><td>AccNo</td>");
         sb.Append("<td>Title</td><td>RollNo</td><td>Student Name</td><td>Issue Date</td><td>Due Date</td><td>No. of Days</td></tr>");
         for (int i = 0; i < dt.Rows.Count; i++)

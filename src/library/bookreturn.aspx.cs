@@ -185,8 +185,6 @@ public partial class Library_bookreturn : System.Web.UI.Page
         }
 
         
-        StringBuilder sb = new StringBuilder();
-        string strErr = "";
         int UserId=0;
 
         if (System.Web.HttpContext.Current.Session["UserId"] != null)
@@ -195,9 +193,7 @@ public partial class Library_bookreturn : System.Web.UI.Page
         }
         
 
-        strErr = objEmp.BookReturn(PersonId, Accno, Fine, BeingPaid, IssueDate, IssueId, IsStudent, returnDate,UserId);
-        sb.Append(strErr);
-        return sb.ToString();
+        return objEmp.BookReturn(PersonId, Accno, Fine, BeingPaid, IssueDate, IssueId, IsStudent, returnDate,UserId);
     }
 
 

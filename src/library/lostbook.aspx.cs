@@ -29,17 +29,15 @@ public partial class lostbook : System.Web.UI.Page
         StringBuilder sb = new StringBuilder();
         objEmp = new CAPEmpDAL();
         
-        string studRoll = RollNo;
-        string[] f = studRoll.Split('/');
-        if (f.Length > 1)
+        string[] parts = RollNo.Split('/');
+        if (parts.Length > 1)
         {
-            RollNo = f[0] + "521A0" + f[1];
+            RollNo = parts[0] + General.CollegeCode + parts[1];
         }
 
         DataSet ds = objEmp.GetStudentBookIssues(RollNo);
-        int Tables = ds.Tables.Count;
 
-        if (Tables > 1)
+        if (ds.Tables.Count > 1)
         {
             DataRow dr = ds.Tables[0].Rows[0];
             sb.Append("<table width='100%' cellpadding='2' cellspacing='2' id='tblStudent' class='innerTable'>");
@@ -61,10 +59,10 @@ public partial class lostbook : System.Web.UI.Page
                     for (int i = 0; i < row; i++)
                     {
                         dr = ds.Tables[1].Rows[i];
-                        string[] catg = dr["Title"].ToString().Split('~');
+                        string[] titleAndCallNo = dr["Title"].ToString().Split('~');
 
                         sb.Append("<tr align='left'><td style='display:none'>" + dr["IssueId"].ToString() + "</td><td><a href='#' onclick='GetBookDetails(" + dr["IssueId"].ToString() + ",this)' class='spanLink'>" + dr["AccNo"].ToString() + "</a></td>");
-                        sb.Append("<td>" + catg[1] + "</td><td>" + catg[0] + "</td></tr>");
+                        sb.Append("<td>" + titleAndCallNo[1] + "</td><td>" + titleAndCallNo[0] + "</td></tr>");
                     }
 
                     sb.Append("</table>");
@@ -135,7 +133,6 @@ public partial class lostbook : System.Web.UI.Page
     public string bookReplace(int stdId, int issueId, string AccNo, bool replaceStat, int FineAmount, int replacementCharges, int AmtBeingPaid)
     {
         objEmp = new CAPEmpDAL();
-        string Result = objEmp.InsertLostBook(stdId, issueId, AccNo, replaceStat, FineAmount, replacementCharges, AmtBeingPaid, true);
-        return Result;
+        return objEmp.InsertLostBook(stdId, issueId, AccNo, replaceStat, FineAmount, replacementCharges, AmtBeingPaid, true);
     }
 }

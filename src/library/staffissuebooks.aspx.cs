@@ -16,8 +16,7 @@ public partial class Library_staffissuebooks : System.Web.UI.Page
 
         if (!IsPostBack && Session["EmpCode"]!=null)
         {
-            CAPEmpDAL objEmp;
-            objEmp = new CAPEmpDAL();
+            CAPEmpDAL objEmp = new CAPEmpDAL();
             DataTable dt=objEmp.GetStaffBookIssues(Session["EmpCode"].ToString()).Tables[1];
             gvBooks.DataSource = dt.DefaultView;
             gvBooks.DataBind();

@@ -11,7 +11,7 @@
             $('#divBooks').html(res.value == 'SE' ? "<span class='style24'><a href='../Signin.aspx'>Sign in</a> to see your books</span>"
                 : res.error || res.value);
         });
-        // The page's subject and department search has no server side (DESIGN.md: not invented); loadDepartments,
+        // The page's subject and department search has no server side; loadDepartments,
         // called on load, does nothing so that the rest of the page loads.
         function loadDepartments() { }
     </script>
