@@ -140,9 +140,9 @@ public partial class Library_BookSearch1 : System.Web.UI.Page
             else
             {
                 int i = 1;
-                object intTotal, intTot, intAvail;
+                object intTotal, intRefTotal, intAvail;
                 intTotal = dtBooks.Compute("Sum(Total)", "BookType='I'");
-                intTot = dtBooks.Compute("Sum(RefCount)", "");
+                intRefTotal = dtBooks.Compute("Sum(RefCount)", "");
                 intAvail = dtBooks.Compute("Sum(Avail)", "BookType='I'");
                 foreach (DataRow dr in dtBooks.Rows)
                 {
@@ -161,9 +161,9 @@ public partial class Library_BookSearch1 : System.Web.UI.Page
                 {
                     lbIssues.Text = Convert.ToInt32(intTotal).ToString();
                 }
-                if (lbRefs != null && intTot != DBNull.Value )
+                if (lbRefs != null && intRefTotal != DBNull.Value )
                 {
-                    lbRefs.Text = Convert.ToInt32(intTot).ToString();
+                    lbRefs.Text = Convert.ToInt32(intRefTotal).ToString();
                 }
                 if (lbAvail != null && intAvail != DBNull.Value )
                 {

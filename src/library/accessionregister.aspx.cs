@@ -37,15 +37,15 @@ public partial class Library_accessionregister : System.Web.UI.Page
     {
         StringBuilder sb = new StringBuilder();
         CAPEmpDAL objEmp = new CAPEmpDAL();
-        double totalRows = 0;
+        double pageCount = 0;
         DataTable dtADetails = new DataTable();
-        double noofpages;
+        double rowCount;
 
         if (pageNo == 0)
         {
-            noofpages = 0;
-            dtADetails = objEmp.ShowAccessionRegister(_rowsPerPage, ref noofpages, category);
-            totalRows = Math.Ceiling(noofpages / _rowsPerPage);
+            rowCount = 0;
+            dtADetails = objEmp.ShowAccessionRegister(_rowsPerPage, ref rowCount, category);
+            pageCount = Math.Ceiling(rowCount / _rowsPerPage);
             pageNo = 1;
         }
         else
@@ -54,7 +54,7 @@ public partial class Library_accessionregister : System.Web.UI.Page
             int endindex = 0;
             General.GetStartAndEndNo_Grid(pageNo, _rowsPerPage, ref startindex, ref endindex);
             dtADetails = objEmp.ShowAccessionRegister(startindex, endindex, category);
-            totalRows = noOfPages;
+            pageCount = noOfPages;
         }
         bool isAlternate = false;
         sb.Append("<div style='width:1000px;overflow-x:scroll'>");
@@ -94,7 +94,7 @@ public partial class Library_accessionregister : System.Web.UI.Page
         //add page
         sb.Append("<tr class='gvHeaderStyle'><td align='right' colspan='13'>Page.No:&nbsp;");
         sb.Append("<select id='ddlPages' onchange='_showAccessionRegister(this)'>");
-        for (int i = 1; i <= totalRows; i++)
+        for (int i = 1; i <= pageCount; i++)
         {
             sb.Append("<option value='" + i + "' " + (pageNo == i ? "selected='selected'" : "") + ">" + i + "</option>");
         }
@@ -256,7 +256,6 @@ public partial class Library_accessionregister : System.Web.UI.Page
     public string GetDataForExcel(string category)
     {
         CAPEmpDAL objEmp = new CAPEmpDAL();
-        var jsondata = JsonConvert.SerializeObject(objEmp.ShowAccessionRegister(category), Formatting.Indented);
-        return jsondata;
+        return JsonConvert.SerializeObject(objEmp.ShowAccessionRegister(category), Formatting.Indented);
     }
 }

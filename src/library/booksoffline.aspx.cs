@@ -18,7 +18,7 @@ public partial class Library_booksoffline : System.Web.UI.Page
     protected void btnImport_Click(object sender, EventArgs e)
     {
         string fileLocation = "";
-        string call_no = "";
+        string accNo = "";
         StringBuilder _deptIds = new StringBuilder(); ;
         bool _finish = true;
         bool _complete = false; 
@@ -40,9 +40,9 @@ public partial class Library_booksoffline : System.Web.UI.Page
                 OleDbCommand cmd = new OleDbCommand();
                 cmd.Connection = Con;
                 cmd.CommandText = "Select * From [" + txtSheet.Text.Trim().Replace("]", "") + "$]";
-                OleDbDataAdapter DB = new OleDbDataAdapter(cmd);
+                OleDbDataAdapter da = new OleDbDataAdapter(cmd);
                 DataTable DT = new DataTable();                                                                                         //A Table for Binding to adapter 
-                DB.Fill(DT);
+                da.Fill(DT);
                 
                 DataRow[] rw;
                 
@@ -57,7 +57,7 @@ public partial class Library_booksoffline : System.Web.UI.Page
                         {
                             _complete = true;
                             int sno=Convert.ToInt32(_row["FromAccNo"].ToString().Trim());
-                            call_no = (sno).ToString();
+                            accNo = sno.ToString();
                             _deptIds.Clear();
                             string deptids = (_row["Department"] != DBNull.Value) ? _row["Department"].ToString().Trim() : "";
                             rw = _dtAllDepts.Select("departmentname='" + deptids.Replace("'", "''") + "'");
@@ -164,11 +164,11 @@ public partial class Library_booksoffline : System.Web.UI.Page
                                if (_refs.Length > 0 && _refs[0].Trim() != string.Empty)
                                     refBook=Convert.ToInt16(_refs[0]);
                             }
-                            int sysNoBook = toacc - sno+1;
-                            if (isuBook == 0 && sysNoBook > refBook)
-                                isuBook = sysNoBook - refBook;
-                            if (refBook > sysNoBook)
-                                refBook = sysNoBook;
+                            int noOfCopies = toacc - sno+1;
+                            if (isuBook == 0 && noOfCopies > refBook)
+                                isuBook = noOfCopies - refBook;
+                            if (refBook > noOfCopies)
+                                refBook = noOfCopies;
                             
                             string author=_row["Author"].ToString().Trim()+",";
                             string edition=_row["Edition"] != DBNull.Value ? _row["Edition"].ToString().Trim() : ""; ;
@@ -249,7 +249,7 @@ public partial class Library_booksoffline : System.Web.UI.Page
         }
         catch(Exception ex)
         {
-            err = "\r\nRowNo:" + rno + ", " + call_no + ":" + ex.Message;
+            err = "\r\nRowNo:" + rno + ", " + accNo + ":" + ex.Message;
             _finish = false;
         }
         finally
@@ -262,14 +262,14 @@ public partial class Library_booksoffline : System.Web.UI.Page
                     string ret = _empdal.DeleteLibraryBooksAndAccNos(_sqls);
                     if (ret != "")
                     {
-                        lblError.Text = "\r\nRow.No:" + rno + ", " + call_no + ":" + err + "\r\n"  + ret;
+                        lblError.Text = "\r\nRow.No:" + rno + ", " + accNo + ":" + err + "\r\n"  + ret;
                     }
                     else
-                        lblError.Text = "\r\nRow.No:" + rno + ", " + call_no + ":" + err;
+                        lblError.Text = "\r\nRow.No:" + rno + ", " + accNo + ":" + err;
                 }
                 else
                 {
-                    lblError.Text = "\r\nRow.No:" + rno + ", " + call_no + ":" + err;
+                    lblError.Text = "\r\nRow.No:" + rno + ", " + accNo + ":" + err;
                 }
                 
             }

@@ -50,13 +50,13 @@ public partial class Library_duplicatecorrection : System.Web.UI.Page
    public string DeleteItems(string transType, int primaryKeyId, int[] arrId)
    {
       objEmp = new NsCAPDAL.CAPEmpDAL();
-      StringBuilder temptext = new StringBuilder();
+      StringBuilder duplicateIds = new StringBuilder();
       for (int s = 0; s < arrId.Length; s++)
       {
          if (primaryKeyId != arrId[s])
-            temptext.Append(arrId[s] + ",");
+            duplicateIds.Append(arrId[s] + ",");
       }
-      temptext.Append("0");
-      return objEmp.DeleteDuplicateTitles(char.Parse(transType), primaryKeyId, temptext.ToString());
+      duplicateIds.Append("0");
+      return objEmp.DeleteDuplicateTitles(char.Parse(transType), primaryKeyId, duplicateIds.ToString());
    }
 }

@@ -9,7 +9,7 @@
 <div id="tblReport" style="background-color:White ">
     <asp:Repeater ID="rptNos" runat="server">
     <ItemTemplate>
-    <asp:Label ID="lblNo" runat="server" Text='<%#Convert.ToString(Eval("AccNo").ToString() +",",System.Globalization.CultureInfo.CurrentCulture) %>'></asp:Label>
+    <asp:Label ID="lblNo" runat="server" Text='<%#Eval("AccNo").ToString() + "," %>'></asp:Label>
     </ItemTemplate>
     </asp:Repeater>
 

@@ -56,8 +56,7 @@ public partial class Library_rptbookslist : System.Web.UI.Page
     [AjaxMethod]
     public string FillDepartments(int courseId)
     {
-        General objG = new General();
-        return objG.ShowDepartmentsByCourse(courseId).ToString();
+        return new General().ShowDepartmentsByCourse(courseId).ToString();
     }
 
     [AjaxMethod]
@@ -169,9 +168,9 @@ public partial class Library_rptbookslist : System.Web.UI.Page
         for (int i = 0; i < arrSubjectId.Length; i++)
         {
             strHTML.Append("<tr><td align='left' class='reportHeading2WithBackground' colspan='5'>" + HttpUtility.HtmlEncode(arrSubjectName[i]) + "</td></tr>");
-            DataRow[] drDept = dt.Select("SubjectId=" + arrSubjectId[i]);
+            DataRow[] drSubject = dt.Select("SubjectId=" + arrSubjectId[i]);
             int sno = 1;
-            foreach (DataRow dr in drDept)
+            foreach (DataRow dr in drSubject)
             {
                 strHTML.Append("<tr align='left'>");
                 strHTML.Append("<td class='cellBorder'>" + sno + "</td>");

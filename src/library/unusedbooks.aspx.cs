@@ -32,14 +32,14 @@ public partial class Library_unusedbooks : System.Web.UI.Page
                 lblHead.Text = "RECEIVED BOOKS";
             }
             CAPAdminDAL objAdmin = new CAPAdminDAL();
-            DataTable dtleaveType = objAdmin.GetDepartments(0);
-            DataRow dr = dtleaveType.NewRow();
+            DataTable dtDept = objAdmin.GetDepartments(0);
+            DataRow dr = dtDept.NewRow();
             dr["DepartmentId"] = 0;
             dr["DepartmentName"] = "-All-";
-            dtleaveType.Rows.InsertAt(dr, 0);
+            dtDept.Rows.InsertAt(dr, 0);
             ddlDept.DataTextField = "DepartmentName";
             ddlDept.DataValueField = "DepartmentId";
-            ddlDept.DataSource = dtleaveType;
+            ddlDept.DataSource = dtDept;
             ddlDept.DataBind();
             ddlDept.Attributes.Add("onchange", "_showReport()");
             HtmlGenericControl body = (HtmlGenericControl)Master.FindControl("MasterBody");
@@ -61,8 +61,8 @@ public partial class Library_unusedbooks : System.Web.UI.Page
             if (rec > 0)
             {
                 int idx = 0;
-                double tot_Rows = 30;
-                int totPages = Convert.ToInt16(Math.Ceiling(rec / tot_Rows));
+                double rowsPerPage = 30;
+                int totPages = Convert.ToInt16(Math.Ceiling(rec / rowsPerPage));
                 strHTML.Append("<div id='tblReport' style='background-color:White;width:1000px;overflow-x:scroll'>");
                 strHTML.Append("<table width='98%' cellpadding='2' cellspacing='0' class='reportTable'>");
                 strHTML.Append("<tr><td>" +General.ReportHead("UN-USED BOOKS") + "</td></tr>");
@@ -83,7 +83,7 @@ public partial class Library_unusedbooks : System.Web.UI.Page
                     strHTML.Append("<tr align='left' class='reportHeading2WithBackground'><td>Sl.No</td>");                    
                     strHTML.Append("<td>Title</td><td>Call.No</td>");                    
                     strHTML.Append("<td>Author</td><td>Publisher</td><td>Total Books</td><td>Acc.Nos</td></tr>");
-                    for (int tbl = 0; tbl < tot_Rows; tbl++)
+                    for (int tbl = 0; tbl < rowsPerPage; tbl++)
                     {
                         if (idx < rec)
                         {

@@ -35,7 +35,7 @@ public partial class Library_BookSearch1 : System.Web.UI.Page
                 Session["publisherId"] = -1;
                 Session["curriculumname"] = 0;
                 Session["pricecurrency"] = "";
-                InitLocales();
+                InitControls();
             }
             if (!IsPostBack)
             {
@@ -111,7 +111,7 @@ public partial class Library_BookSearch1 : System.Web.UI.Page
         txtSearch.Text = "";
     }
     DataSet catDS;
-    private void InitLocales()
+    private void InitControls()
     { 
         try
         {
@@ -369,8 +369,7 @@ public partial class Library_BookSearch1 : System.Web.UI.Page
         }
         else if (e.CommandName == "GetCopy")
         {
-            string ab = e.CommandArgument.ToString();
-            string[] strarr = ab.Split(new char[] { ',' });
+            string[] strarr = e.CommandArgument.ToString().Split(new char[] { ',' });
             Session["AccNo"] = strarr[0].ToString();
             Session["titleid"] = strarr[1].ToString();
             Session["authorid"] = strarr[2].ToString();
