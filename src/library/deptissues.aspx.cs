@@ -86,8 +86,7 @@ public class Library_deptissues : System.Web.UI.Page
         DataTable dtAccNos = new DataTable();
         dtAccNos.Columns.Add("IssueId", System.Type.GetType("System.Int32"));
         dtAccNos.Columns.Add("AccNo", System.Type.GetType("System.String"));
-        string strAccNos = AccNos;
-        string[] strValues = strAccNos.Split(new Char[] { '~' });
+        string[] strValues = AccNos.Split(new Char[] { '~' });
         for (int i = 0; i < strValues.Length; i++)
         {
             if (strValues[i] != "")

@@ -46,7 +46,7 @@
             to_date = document.getElementById("txtToDate").value;
             deptid = _ddldept.val();
         }
-        var divId = $("#divReport");
+        var divReport = $("#divReport");
         ShowProgress();
         $.ajax({
             url: "../WebService.asmx/GetDepartmentIssues",
@@ -55,7 +55,7 @@
             data: { from_date: from_date, to_date: to_date, rtype: rtype, deptid: deptid, report_type: Type, author: author, classno: classno },
             error: function(data) { alert("Error: " + $('p', data.responseText)); },
             success: function(data) {
-                divId.html(unescape(data.d)).toggle(true);
+                divReport.html(unescape(data.d)).toggle(true);
                 $(".Borderrows").parent().parent().css("background-color", "rgb(249, 243, 230)");
                 $(".PageBorders").parent().parent().css("background-color", "rgb(249, 243, 230)");
             },

@@ -37,8 +37,8 @@ public partial class Library_libbudgetreport : System.Web.UI.Page
         DataSet _ds = _empDal.GetLibBudgetAndExpenses(FromDate, ToDate, ref opningBal, DeptId,Convert.ToChar(DeptType),Convert.ToChar(Coverage));
         if (_ds != null)
         {
-            DataTable _dt1 = _ds.Tables[0];
-            DataTable _dt2 = _ds.Tables[1];
+            DataTable dtBudget = _ds.Tables[0];
+            DataTable dtExpenses = _ds.Tables[1];
 
             _sb.Append("<div id='tblReport' style='background-color:White'>");
             _sb.Append(General.ReportHead("Library Budget & Expenses Report For Date Range " + FromDate + " And " + ToDate  ));
@@ -54,10 +54,10 @@ public partial class Library_libbudgetreport : System.Web.UI.Page
             for (; fromdt <= todt; fromdt = fromdt.AddDays(1))
             {
                 double amt = 0;
-                DataRow[] _rows = _dt1.Select("BD='" + fromdt.ToString("dd/MM/yyyy") + "'");
-                foreach (DataRow _rw in _rows)
+                DataRow[] rows = dtBudget.Select("BD='" + fromdt.ToString("dd/MM/yyyy") + "'");
+                foreach (DataRow row in rows)
                 {                     
-                    amt = Convert.ToDouble(_rw["BudgetAmount"]);
+                    amt = Convert.ToDouble(row["BudgetAmount"]);
                     opningBal = opningBal + amt;
                     _sb.Append("<tr style='background-color:White' class='reportData1'><td>" + i + "</td><td>" + fromdt.ToString("dd/MM/yyyy") + "</td>");                    
                     _sb.Append("<td align='right'>" + amt.ToString("#.00") + "</td><td></td>");
@@ -65,10 +65,10 @@ public partial class Library_libbudgetreport : System.Web.UI.Page
                     i += 1;
                 }
 
-                _rows = _dt2.Select("ED='" + fromdt.ToString("dd/MM/yyyy") + "'");
-                foreach (DataRow _rw in _rows)
+                rows = dtExpenses.Select("ED='" + fromdt.ToString("dd/MM/yyyy") + "'");
+                foreach (DataRow row in rows)
                 {
-                    amt = Convert.ToDouble(_rw["ExpAmount"]);
+                    amt = Convert.ToDouble(row["ExpAmount"]);
                     opningBal = opningBal - amt;
                     _sb.Append("<tr style='background-color:White'><td>" + i + "</td><td>" + fromdt.ToString("dd/MM/yyyy") + "</td>");
                     _sb.Append("<td></td><td align='right'>" + amt.ToString("#.00") + "</td>");

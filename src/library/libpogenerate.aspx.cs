@@ -194,7 +194,7 @@ public partial class Library_libpogenerate : System.Web.UI.Page
             strHtml.Append("<tr class='reportHeading1' align='left'><td style='width:5%'>Sl.No</td><td style='width:50%'>Description of the book in detail</td><td style='width:10%'>Req.Qty</td><td>Remarks</td></tr>");
             for (int k = 0; k < arrTitleNames.Length; k++)
             {
-                strHtml.Append("<tr class='reportData1'><td>" + Convert.ToString(k + 1) + "</td>");
+                strHtml.Append("<tr class='reportData1'><td>" + (k + 1) + "</td>");
                 strHtml.Append("<td align='left'>" + HttpUtility.HtmlEncode(arrTitleNames[k] + " ( " + arrAuthorNames[k] + " ; " + arrPublisherNames[k] + " )") + "</td>");
                 strHtml.Append("<td>" + arrQty[k] + "</td>");
                 strHtml.Append("<td align='left'></td></tr>");

@@ -21,26 +21,26 @@ public partial class projectslist : System.Web.UI.Page
             // Register the page to allow calls from Ajax clien
             Utility.RegisterTypeForAjax(typeof(projectslist));
             objAdmin = new CAPAdminDAL();
-            DataTable dscourses = objAdmin.GetCourses(false)[0];
-            DataRow dr = dscourses.NewRow();
+            DataTable dtCourses = objAdmin.GetCourses(false)[0];
+            DataRow dr = dtCourses.NewRow();
             dr["CourseId"] = 0;
             dr["CourseName"] = "-Select-";
-            dscourses.Rows.InsertAt(dr, 0);
+            dtCourses.Rows.InsertAt(dr, 0);
             ddlCourse.DataTextField = "CourseName";
             ddlCourse.DataValueField = "CourseId";
-            ddlCourse.DataSource = dscourses;
+            ddlCourse.DataSource = dtCourses;
             ddlCourse.DataBind();
             //set on batch onload event
             HtmlGenericControl body = (HtmlGenericControl)Master.FindControl("MasterBody");
             body.Attributes.Add("onload", "_onBodyLoad()");
             //add on change event
             ddlCourse.Attributes.Add("onchange", "CourseOnChange()");
-            int tutorialyear = General.ConvertUTCTimeToIndianTime().Year;
+            int year = General.ConvertUTCTimeToIndianTime().Year;
             ddlYear.Items.Add(new ListItem("-Select-", "0"));
             for (int i = 1; i <= 10; i++ )
             {
-                ddlYear.Items.Add(tutorialyear.ToString());
-                tutorialyear = tutorialyear - 1;
+                ddlYear.Items.Add(year.ToString());
+                year = year - 1;
             }
             ddlYear.Attributes.Add("onchange", "RefreshDiv()");
         }

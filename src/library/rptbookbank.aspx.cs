@@ -45,7 +45,7 @@ public partial class Library_rptbookbank : System.Web.UI.Page
                     if(drBookBank.Length > 0)
                     {
                         sb.Append("<tr class='reportHeading2WithBackground'>");
-                        sb.Append("<td colspan='3' align='left'>" + HttpUtility.HtmlEncode(arrsemester[j]) + "(" + arrbatch[j]+ "), " + HttpUtility.HtmlEncode(arrbranch[i].ToString()) + "</td></tr>");
+                        sb.Append("<td colspan='3' align='left'>" + HttpUtility.HtmlEncode(arrsemester[j]) + "(" + arrbatch[j]+ "), " + HttpUtility.HtmlEncode(arrbranch[i]) + "</td></tr>");
 
                         foreach(DataRow row in drBookBank)
                         {

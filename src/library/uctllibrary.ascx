@@ -7,14 +7,14 @@
         $('#divEmpDept').hide();
         $('#txtsubject').focus(function() {
             $('#spanmsg').text("Hit Ctrl+Space for quick search");
-            var _heiwid = $('#ctl00_CapPlaceHolder_divctlLibTabContainer').css('height', '600px');
-            var _heiwid = $('#ddlsubjects').css('width', '100%');
-            var _heiwid = $('#ddlsubjects').css('height', '90%');
+            $('#ctl00_CapPlaceHolder_divctlLibTabContainer').css('height', '600px');
+            $('#ddlsubjects').css('width', '100%');
+            $('#ddlsubjects').css('height', '90%');
         });
         $('#ddlsubjects').focusout(function() {
-            var _hei = $('#ctl00_CapPlaceHolder_divctlLibTabContainer').css('height', '250px')
-            var _wid = $('#ddlsubjects').css('width', '500px');
-            var _hei = $('#ddlsubjects').css('height', '100%');
+            $('#ctl00_CapPlaceHolder_divctlLibTabContainer').css('height', '250px')
+            $('#ddlsubjects').css('width', '500px');
+            $('#ddlsubjects').css('height', '100%');
         });
         $('#txtsubject').focusout(function() {
             $('#spanmsg').text("");
