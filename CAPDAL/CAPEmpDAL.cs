@@ -2,7 +2,7 @@ using System.Data;
 
 namespace NsCAPDAL
 {
-    /// <summary>The library's data access. One file a area: CAPEmpDAL.*.cs.</summary>
+    /// <summary>The library's data access. One file an area: CAPEmpDAL.*.cs.</summary>
     public partial class CAPEmpDAL
     {
         /// <summary>The acc nos missing from the numbered sequence of copies.</summary>

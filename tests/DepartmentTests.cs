@@ -17,7 +17,7 @@ namespace Library.Tests
         public DepartmentTests(SiteFixture site) { browser = new Browser(site); }
 
         string Call(string method, params object[] args) => (string)browser.Ajax(Page, Type, method, args);
-        static string Today(int days = 0) => DateTime.UtcNow.AddHours(5.5).AddDays(days).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
+        static string Today(int days = 0) => Browser.Today.AddDays(days).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
 
         /// <summary>The report as the page's script asks for it: a GET answering {"d": html}.</summary>
         string Report(string type, string from = "", string to = "", string deptId = "")
