@@ -134,7 +134,7 @@ namespace Library.Tests
         [Fact]
         public void ReceivedBooksByDepartmentWithTotals()
         {
-            string today = Browser.Today.ToString("dd/MM/yyyy"), weekAgo = Browser.Today.AddDays(-7).ToString("dd/MM/yyyy");
+            string today = Browser.Day(), weekAgo = Browser.Day(-7);
             int[] ids = { 1, 2, 3, 4 };
             string[] names = { "Computer Science", "Electronics", "Mechanical", "Library" };
             string all = (string)browser.Ajax(Reports, ReportsType, "ShowReceivedBooks", 0, weekAgo, today, ids, names);

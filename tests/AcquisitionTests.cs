@@ -16,8 +16,6 @@ namespace Library.Tests
         readonly Browser browser;
         public AcquisitionTests(SiteFixture site) { this.site = site; browser = new Browser(site); }
 
-        static string Day(int days) => Browser.Today.AddDays(days).ToString("dd/MM/yyyy");
-
         string Requisitions() => (string)browser.Ajax(PoPage, PoType, "ShowRequisitions");
 
         string GeneratePO(string poNo, int requisition, int title, int publisher, string authors, int qty) =>
@@ -85,7 +83,7 @@ namespace Library.Tests
         {
             Assert.Contains("<option value=\"202\">Journals</option>", browser.Get(BudgetPage));
             // from 50 days back: 100000 received before; then -12000, +40000 (two grants a day), -8000, -8500, +10000
-            string html = Report(Day(-50), Day(-4), 0, "All", "D");
+            string html = Report(Browser.Day(-50), Browser.Day(-4), 0, "All", "D");
             Assert.Contains(Balance("Opening", "100000.00"), html);
             Assert.Contains("<td align='right'>40000.00</td><td></td><td align='right'>128000.00</td>", html);
             Assert.Contains("<td></td><td align='right'>8500.00</td><td align='right'>111500.00</td>", html);
@@ -95,7 +93,7 @@ namespace Library.Tests
         [Fact]
         public void BudgetReportOfAnAreaWithCompleteDetailsGivesEachEntry()
         {
-            string html = Report(Day(-50), Day(-4), 202, "Journals", "C");
+            string html = Report(Browser.Day(-50), Browser.Day(-4), 202, "Journals", "C");
             Assert.Contains(Balance("Opening", ".00"), html);
             Assert.Contains("<td align='right'>15000.00</td><td></td><td align='right'>15000.00</td>", html);
             Assert.Contains("<td></td><td align='right'>6000.00</td><td align='right'>9000.00</td>", html);
@@ -148,7 +146,7 @@ namespace Library.Tests
         public void EditShowsTheRowsOwnCoverageAfterAnotherRowsEdit()
         {
             // IEEE journals (F) and Indian journals (I): the browser posts the first edit's radio button with the second Edit
-            var range = new Dictionary<string, string> { ["txtFrom"] = Day(-10), ["txtTo"] = Day(-10) };
+            var range = new Dictionary<string, string> { ["txtFrom"] = Browser.Day(-10), ["txtTo"] = Browser.Day(-10) };
             string html = Post(browser.Get(ExpPage), new(range) { ["btnSearch"] = "Search" });
             html = Post(html, range, "gvResult", "E$0");
             Assert.Matches("id=\"[^\"]*radFor\"[^>]*checked", html);

@@ -201,7 +201,7 @@ namespace Library.Tests
                 const string reports = "library/unusedbooks.aspx", type = "Library_unusedbooks";
                 Assert.Contains(shown, (string)browser.Ajax(reports, type, "ShowUnUsedBooks", 3));
                 Assert.Contains(shown, (string)browser.Ajax(reports, type, "ShowReceivedBooks", 3, "01/01/2026",
-                    Browser.Today.ToString("dd/MM/yyyy"), new[] { 3 }, new[] { "Mechanical" }));
+                    Browser.Day(), new[] { 3 }, new[] { "Mechanical" }));
             }
             finally
             {

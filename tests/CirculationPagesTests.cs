@@ -147,7 +147,7 @@ namespace Library.Tests
         {
             string Students() => Call("blockissue.aspx", "Library_blockissue", "FillStudentsList", 2, 2010, 4, 1);
             int nirmala = int.Parse(Find(Students(), "value='(\\d+)'  onclick=[^>]*/></td><td align='center'>10521A0408<"));
-            string today = Browser.Today.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+            string today = Browser.Day();
             string Desk() => Call("LibCirculation.aspx", "Library_LibCirculation", "IssueBook", nirmala, "ZZ99|", "G", "S", today, "", "", "",
                 "10521A0408", today + "|", "G");
             browser.SignIn("N001", "lib123");

@@ -26,7 +26,6 @@ namespace Library.Tests
         }
 
         static int Id(string html, string pattern) => int.Parse(Find(html, pattern));
-        static string Today(int days = 0) => Browser.Today.AddDays(days).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
 
         string SignedIn()
         {
@@ -45,11 +44,11 @@ namespace Library.Tests
             string student = Desk("GetStudentNew", "11-501");
             Assert.Contains("Usha Rani", student);
             int id = Id(student, "id='hdnId' value='(\\d+)'");
-            string[] books = Call("GetBookDetailsNew", new[] { "CT01", "CT07" }, id, Today(), "S", "").ToObject<string[]>();
+            string[] books = Call("GetBookDetailsNew", new[] { "CT01", "CT07" }, id, Browser.Day(), "S", "").ToObject<string[]>();
             Assert.Equal(new[] { "CT01", "CT07" }, books.Select(b => b.Split('~')[10]));
-            Assert.All(books, b => Assert.Equal(Today(14), b.Split('~')[9]));
-            Assert.Equal("", Desk("IssueBook", id, "CT01|CT07|", "G", "S", Today(), "", "Fluid Mechanics|Control Systems|", "", "11521A0501",
-                Today(14) + "|" + Today(14) + "|", "G"));
+            Assert.All(books, b => Assert.Equal(Browser.Day(14), b.Split('~')[9]));
+            Assert.Equal("", Desk("IssueBook", id, "CT01|CT07|", "G", "S", Browser.Day(), "", "Fluid Mechanics|Control Systems|", "", "11521A0501",
+                Browser.Day(14) + "|" + Browser.Day(14) + "|", "G"));
             student = Desk("GetStudentNew", "11521A0501");
             Assert.Contains(">CT01<", student);
             Assert.Contains(">CT07<", student);
@@ -62,8 +61,8 @@ namespace Library.Tests
             string staff = Desk("GetEmployee", "T120");
             Assert.Contains("Prakash Rao", staff);
             int id = Id(staff, "id='hdnId' value='(\\d+)'");
-            Assert.Equal("", Desk("IssueBook", id, "CT02|", "E", "E", Today(), Today(60), "", "", "T120", Today(60) + "|", "G"));
-            Assert.Matches(">CT02<.*>" + Regex.Escape(Today(60)) + "<", Desk("GetEmployee", "T120"));
+            Assert.Equal("", Desk("IssueBook", id, "CT02|", "E", "E", Browser.Day(), Browser.Day(60), "", "", "T120", Browser.Day(60) + "|", "G"));
+            Assert.Matches(">CT02<.*>" + Regex.Escape(Browser.Day(60)) + "<", Desk("GetEmployee", "T120"));
         }
 
         [Fact]
@@ -75,7 +74,7 @@ namespace Library.Tests
             Assert.Contains("8 day(s)", details);
             Assert.Contains("id='spnFine'>8.00<", details);
             Assert.Equal("", Desk("BookReturn", Id(details, "spnId'>(\\d+)<"), "CT05", 8, 3, Find(details, "spnIssueDate'>([^<]+)<"),
-                Id(details, "spnIssueId'>(\\d+)<"), true, Today(), "11521A0502", ""));
+                Id(details, "spnIssueId'>(\\d+)<"), true, Browser.Day(), "11521A0502", ""));
             string student = Desk("GetStudentNew", "11521A0502");
             Assert.Contains("Due Amount:&nbsp;5.00", student);
             Assert.DoesNotContain(">CT05<", student);
@@ -86,12 +85,12 @@ namespace Library.Tests
         public void RenewABookWithItsFinePartlyPaid()
         {
             SignedIn();
-            string list = Desk("ShowIssueDetailsForRenewal", "CT08", Today());
+            string list = Desk("ShowIssueDetailsForRenewal", "CT08", Browser.Day());
             Assert.Contains("value='2.00'", list);
             int issueId = Id(list, "<tr title='(\\d+)'"), studentId = Id(list, "<td title='(\\d+)'>Yamini");
             Assert.Equal("", Desk("BulkBookRenewal", new[] { issueId }, new[] { "2" }, new[] { studentId }, "", new[] { "1" }));
             list = Desk("ShowIssueDetailsNew", "CT08", "");
-            Assert.Contains("<td>" + Today(30) + "</td><td align='right'>0</td>", list);   // due in the SW period from today, no fine
+            Assert.Contains("<td>" + Browser.Day(30) + "</td><td align='right'>0</td>", list);   // due in the SW period from today, no fine
             Assert.Contains("Due Amount:&nbsp;1.00", Desk("GetStudentNew", "11521A0504"));
         }
 
@@ -102,7 +101,7 @@ namespace Library.Tests
             string details = Desk("ShowIssueDetailsForReturn", "1007", true);
             Assert.Contains("id='spnFine'>5.00<", details);
             Assert.Equal("", Desk("BookRenewal", Id(details, "spnIssueId'>(\\d+)<"), 5));
-            Assert.Matches(">1007<.*>" + Regex.Escape(Today(60)) + "<", Desk("GetEmployee", "T101"));   // the staff period from today
+            Assert.Matches(">1007<.*>" + Regex.Escape(Browser.Day(60)) + "<", Desk("GetEmployee", "T101"));   // the staff period from today
         }
 
         [Fact]
@@ -188,8 +187,8 @@ namespace Library.Tests
             SignedIn();
             Assert.Contains(">FA09<", Desk("GetStudent", "11521A0505"));
             int id = Id(Desk("GetStudentNew", "11521A0505"), "id='hdnId' value='(\\d+)'");
-            Assert.Equal("Book issue is blocked for this student", Desk("IssueBook", id, "CT02|", "G", "S", Today(), "", "Fluid Mechanics|", "",
-                "11521A0505", Today(14) + "|", "G"));
+            Assert.Equal("Book issue is blocked for this student", Desk("IssueBook", id, "CT02|", "G", "S", Browser.Day(), "", "Fluid Mechanics|", "",
+                "11521A0505", Browser.Day(14) + "|", "G"));
         }
 
         [Fact]
@@ -206,7 +205,7 @@ namespace Library.Tests
             Assert.Equal("SE", Desk("BulkBookRenewal", new[] { 1 }, new[] { "0" }, new[] { 0 }, "", new[] { "0" }));
             string details = Desk("ShowIssueDetails", "CT04", true);
             Assert.Equal("Session expires, please logout and login", Desk("BookReturn", Id(details, "spnId'>(\\d+)<"), "CT04", 0, 0,
-                Find(details, "spnIssueDate'>([^<]+)<"), Id(details, "spnIssueId'>(\\d+)<"), true, Today(), "", ""));
+                Find(details, "spnIssueDate'>([^<]+)<"), Id(details, "spnIssueId'>(\\d+)<"), true, Browser.Day(), "", ""));
             Assert.Equal("Session expires, please logout and login", Desk("BookRenewal", Id(details, "spnIssueId'>(\\d+)<"), 0));
             Assert.Contains(">CT04<", Desk("ShowIssueDetailsNew", "CT04", ""));   // still issued
         }

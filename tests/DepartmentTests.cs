@@ -1,5 +1,3 @@
-using System;
-using System.Globalization;
 using System.Net;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
@@ -17,7 +15,6 @@ namespace Library.Tests
         public DepartmentTests(SiteFixture site) { browser = new Browser(site); }
 
         string Call(string method, params object[] args) => (string)browser.Ajax(Page, Type, method, args);
-        static string Today(int days = 0) => Browser.Today.AddDays(days).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
 
         /// <summary>The report as the page's script asks for it: a GET answering {"d": html}.</summary>
         string Report(string type, string from = "", string to = "", string deptId = "")
@@ -31,12 +28,12 @@ namespace Library.Tests
         public void ThreeCopiesIssuedToADepartmentLeaveTheDeskAndShowInEveryReport()
         {
             browser.SignIn("N001", "lib123");
-            Assert.Equal("", Call("SaveIssueToDepartment", Today(), 3, "DP01~DP02~DP03~"));
+            Assert.Equal("", Call("SaveIssueToDepartment", Browser.Day(), 3, "DP01~DP02~DP03~"));
             foreach (string acc in new[] { "DP01", "DP02", "DP03" })
                 Assert.Equal("This book  issued to department !",
                     (string)browser.Ajax("library/LibCirculation.aspx", "Library_LibCirculation", "GetBookDetails", acc));
-            foreach (string report in new[] { Report("ALL"), Report("ALL_CATEGORY"), Report("ALL_DEPTROADNESS", Today(-1), Today(1)),
-                Report("", Today(-1), Today(1), "3") })
+            foreach (string report in new[] { Report("ALL"), Report("ALL_CATEGORY"), Report("ALL_DEPTROADNESS", Browser.Day(-1), Browser.Day(1)),
+                Report("", Browser.Day(-1), Browser.Day(1), "3") })
             {
                 foreach (string acc in new[] { "DP01", "DP02", "DP03" })
                     Assert.Contains(">" + acc + "<", report);
@@ -50,7 +47,7 @@ namespace Library.Tests
         public void ACopyThatCannotGoStopsTheWholeSave()
         {
             browser.SignIn("N001", "lib123");
-            Assert.Contains("can't be issued", Call("SaveIssueToDepartment", Today(), 1, "DP04~1001~"));
+            Assert.Contains("can't be issued", Call("SaveIssueToDepartment", Browser.Day(), 1, "DP04~1001~"));
             Assert.StartsWith("Machine Design~V B Bhandari~McGraw Hill~621.815 BHA", Call("GetBookDetails", "DP04"));
             Assert.NotEqual("", Call("SaveIssueToDepartment", "", 1, "DP04~"));
         }
@@ -85,10 +82,10 @@ namespace Library.Tests
         public void ReportsKeepToTheirDepartmentAndDates()
         {
             // 1011 went to Electronics (2) sixty days ago
-            Assert.Contains(">1011<", Report("", Today(-61), Today(), "2"));
-            Assert.Equal("No data found !", Report("", Today(-61), Today(), "1"));
-            Assert.Contains(">1011<", Report("ALL_DEPTROADNESS", Today(-61), Today(-59)));
-            Assert.DoesNotContain(">1011<", Report("ALL_DEPTROADNESS", Today(-30), Today(1)));
+            Assert.Contains(">1011<", Report("", Browser.Day(-61), Browser.Day(), "2"));
+            Assert.Equal("No data found !", Report("", Browser.Day(-61), Browser.Day(), "1"));
+            Assert.Contains(">1011<", Report("ALL_DEPTROADNESS", Browser.Day(-61), Browser.Day(-59)));
+            Assert.DoesNotContain(">1011<", Report("ALL_DEPTROADNESS", Browser.Day(-30), Browser.Day(1)));
         }
 
         [Theory]

@@ -86,6 +86,9 @@ namespace Library.Tests
         /// <summary>Today in Indian time, the day the pages and the database count in.</summary>
         public static DateTime Today => DateTime.UtcNow.AddHours(5.5).Date;
 
+        /// <summary>The day that many days from today, as the pages write a date (dd/MM/yyyy).</summary>
+        public static string Day(int days = 0) => Today.AddDays(days).ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+
         /// <summary>The page's HTML; fails on an error status.</summary>
         public string Get(string path)
         {
